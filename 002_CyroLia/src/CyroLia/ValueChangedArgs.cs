@@ -1,4 +1,5 @@
 using System;
+using MyTrackBar = cbar.CBar;
 
 namespace CyroLia
 {
