@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using Xunit;
+
+// Windows Forms, libVLC and the web proxy are shared by the whole process: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace CyroLia.Tests
 {
