@@ -8,11 +8,6 @@ using System.Runtime.InteropServices;
 using System.Drawing.Text;
 using Microsoft.VisualBasic;
 using Un4seen.Bass;
-using Un4seen.Bass.AddOn.Mix;
-using Un4seen.Bass.AddOn.Sfx;
-using Un4seen.Bass.AddOn.Tags;
-using ReadExif;
-using Freedb;
 using CyroLia.Properties;
 using Microsoft.VisualBasic.ApplicationServices;
 

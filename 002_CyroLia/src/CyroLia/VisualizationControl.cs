@@ -6,11 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Un4seen.Bass;
-using Un4seen.Bass.AddOn.Fx;
 using Un4seen.Bass.AddOn.Vis;
-using Un4seen.Bass.AddOn.Cd;
-using Un4seen.Bass.AddOn.Enc;
-using Un4seen.Bass.Misc;
 
 #endregion
 

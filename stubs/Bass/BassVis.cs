@@ -1,0 +1,25 @@
+// Stand-in for Bass.Net's visualization add-on (Un4seen.Bass.AddOn.Vis): the calls VisualizationControl makes.
+// There are no Sonique plugins here, so nothing is ever drawn.
+using System;
+
+namespace Un4seen.Bass.AddOn.Vis
+{
+    public static class BassVis
+    {
+        /// <summary>
+        /// Draws the plugin's frame for the stream on the device context; false: nothing was drawn.
+        /// </summary>
+        public static bool BASS_SONIQUEVIS_Render(int plugin, int stream, IntPtr hdc)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Sets the size the plugin renders at; false: there is no plugin to resize.
+        /// </summary>
+        public static bool BASS_SONIQUEVIS_Resize(int plugin, int width, int height)
+        {
+            return false;
+        }
+    }
+}
