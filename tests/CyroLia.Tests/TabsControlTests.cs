@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using PhotoshopFile;
 using Xunit;
 
 namespace CyroLia.Tests
@@ -58,31 +60,22 @@ namespace CyroLia.Tests
             form.Dispose();
         }
 
+        /// <summary>
+        /// Hands the shipped skin's tab bar layers to the control as loadSkin does.
+        /// </summary>
         void LoadSkin()
         {
-            // SKIN: replaced by the PSD reader once the skin lands
-            Rectangle back = new Rectangle(8, 0, 699, 41);
-            Add("topBackground", back, Color.DimGray);
-            string[] states = { "Standard", "Hover", "Pressed" };
-            Color[] shades = { Color.Gray, Color.Silver, Color.White };
-            for (int s = 0; s < 3; s++)
+            PsdFile psd = new PsdFile();
+            psd.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "skins", "player.psd"));
+            foreach (Layer layer in psd.Layers)
             {
-                for (int i = 0; i < 4; i++)
-                {
-                    Add("Tab" + (i + 1) + states[s], new Rectangle(14 + 92 * i, 17, 90, 24), shades[s]);
-                    Add("TabText" + (i + 1), new Rectangle(22 + 92 * i, 22, 74, 14), shades[s]);
-                    Add(buttons[4 + i] + states[s], new Rectangle(617 + 21 * i, 2, 18, 14), shades[s]);
-                }
-            }
-            Add("TabTextFill", new Rectangle(0, 0, 4, 4), Color.Yellow);
-            Add("TitleBar", new Rectangle(490, 2, 120, 14), Color.Black);
-            Add("menuStrip", new Rectangle(14, 2, 470, 14), Color.Black);
-            foreach (string name in images.Keys)
-            {
-                MethodInfo set = typeof(TabsControl).GetMethod("set" + name, new Type[] { typeof(Bitmap), typeof(Rectangle) });
+                images[layer.Name] = ImageDecoder.DecodeImage(layer);
+                rects[layer.Name] = layer.Rect;
+                // setTab1Standard ... setClosePressed
+                MethodInfo set = typeof(TabsControl).GetMethod("set" + layer.Name, new Type[] { typeof(Bitmap), typeof(Rectangle) });
                 if (set != null)
                 {
-                    set.Invoke(tabs, new object[] { images[name], rects[name] });
+                    set.Invoke(tabs, new object[] { images[layer.Name], layer.Rect });
                 }
             }
             tabs.setBackground(images["topBackground"], rects["topBackground"]);
@@ -94,17 +87,6 @@ namespace CyroLia.Tests
             tabs.menuStripRect = rects["menuStrip"];
             tabs.titleBarRect = rects["TitleBar"];
             tabs.titleBarText = "Norvavio 0.5.6";
-        }
-
-        void Add(string name, Rectangle r, Color c)
-        {
-            Bitmap b = new Bitmap(r.Width, r.Height);
-            using (Graphics g = Graphics.FromImage(b))
-            {
-                g.Clear(c);
-            }
-            images[name] = b;
-            rects[name] = r;
         }
 
         /// <summary>
@@ -228,23 +210,19 @@ namespace CyroLia.Tests
         [Fact]
         public void TheSplitterIsDrawnWithTheSkinImage()
         {
+            LoadSkin();
             CustomSplitContainer split = new CustomSplitContainer();
-            split.Size = new Size(400, 200);
+            split.Size = new Size(699, 419);
             form.Controls.Add(split);
             form.Show();
-            Bitmap image = new Bitmap(6, 50);
-            using (Graphics g = Graphics.FromImage(image))
+            split.image = images["Splitter"];
+            split.SplitterWidth = rects["Splitter"].Width;
+            split.SplitterDistance = 450;
+            using (Bitmap b = new Bitmap(699, 419))
             {
-                g.Clear(Color.Red);
-            }
-            split.image = image;
-            split.SplitterWidth = 6;
-            split.SplitterDistance = 250;
-            using (Bitmap b = new Bitmap(400, 200))
-            {
-                split.DrawToBitmap(b, new Rectangle(0, 0, 400, 200));
-                Assert.Equal(Color.Red.ToArgb(), b.GetPixel(253, 150).ToArgb());
-                Assert.NotEqual(Color.Red.ToArgb(), b.GetPixel(240, 150).ToArgb());
+                split.DrawToBitmap(b, new Rectangle(0, 0, 699, 419));
+                Assert.Equal(Layer("Splitter"), b.GetPixel(451, 200));
+                Assert.NotEqual(Layer("Splitter"), b.GetPixel(440, 200));
             }
         }
     }
