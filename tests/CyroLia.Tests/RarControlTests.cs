@@ -40,7 +40,7 @@ namespace CyroLia.Tests
 
         // Volumes storing (METHOD 0x30) one file, split at the given lengths: marker, main header (volume
         // flags), file header (split flags), the stored bytes, end block (next-volume flag).
-        static void WriteStored(string[] volumes, string name, byte[] data, params int[] lengths)
+        internal static void WriteStored(string[] volumes, string name, byte[] data, params int[] lengths)
         {
             int at = 0;
             for (int v = 0; v < volumes.Length; v++)
