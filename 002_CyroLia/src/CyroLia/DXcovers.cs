@@ -646,7 +646,8 @@ namespace CyroLia
                     PictureBox LabelP = new PictureBox();
                     // The cache folder is not created here. If Save fails, the exception is
                     // swallowed for that poster only, and the loop continues with the next one.
-                    string CoverFolder = Application.StartupPath + @"\cache\";
+                    // GDI+ saves and loads by the literal name, which MONO_IOMAP does not map.
+                    string CoverFolder = Path.Combine(Application.StartupPath, "cache") + Path.DirectorySeparatorChar;
 
                     for (int i = 0; i < postersList.Count; i++)
                     {
