@@ -37,11 +37,46 @@ namespace Services
             {
                 if (name == Path.GetFileName(trailer[0]) || name == Path.GetFileName(trailer[1]))
                 {
-                    Program.Reply(context, TypeOf(name), File.ReadAllBytes(Path.Combine(folder, name)));
+                    Send(context, Path.Combine(folder, name));
                     return true;
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// The file, or the byte range asked for ("bytes=first-", "bytes=first-last" or "bytes=-count"):
+        /// players seek in a clip so, and a .mkv's index lies at its end.
+        /// </summary>
+        static void Send(HttpListenerContext context, string path)
+        {
+            byte[] data = File.ReadAllBytes(path);
+            context.Response.AddHeader("Accept-Ranges", "bytes");
+            string range = context.Request.Headers["Range"];
+            string[] ends = range == null || !range.StartsWith("bytes=") ? new string[0] : range.Substring(6).Split('-');
+            if (ends.Length != 2)
+            {
+                Program.Reply(context, TypeOf(path), data);
+                return;
+            }
+            long first, last = data.Length - 1;
+            if (ends[0].Length == 0 && long.TryParse(ends[1], out first))
+                first = Math.Max(0, data.Length - first);
+            else if (!long.TryParse(ends[0], out first) || (ends[1].Length > 0 && !long.TryParse(ends[1], out last)))
+                first = data.Length;
+            last = Math.Min(last, data.Length - 1);
+            if (first > last)
+            {
+                context.Response.StatusCode = 416;
+                context.Response.AddHeader("Content-Range", "bytes */" + data.Length);
+                context.Response.Close();
+                return;
+            }
+            context.Response.StatusCode = 206;
+            context.Response.AddHeader("Content-Range", "bytes " + first + "-" + last + "/" + data.Length);
+            byte[] part = new byte[last - first + 1];
+            Array.Copy(data, first, part, 0, part.Length);
+            Program.Reply(context, TypeOf(path), part);
         }
 
         /// <summary>

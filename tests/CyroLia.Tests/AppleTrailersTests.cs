@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
+using VideoLan;
 using Xunit;
 
 namespace CyroLia.Tests
@@ -23,6 +24,11 @@ namespace CyroLia.Tests
             string folder = TestSupport.NewFolder();
             string cache = Path.Combine(Application.StartupPath, "cache");
             bool hadCache = Directory.Exists(cache);
+            // The posters are cached beside the test host: start without them, leave it as it was.
+            string[] cached = { "alpha.png", "Falpha.png", "beta.jpg", "Fbeta.jpg" };
+            if (hadCache)
+                foreach (string poster in cached)
+                    File.Delete(Path.Combine(cache, poster));
             foreach (string poster in new string[] { "alpha.png", "beta.jpg" })
             {
                 File.Copy(TestSupport.Data("clip.mkv"), Path.Combine(folder, Path.ChangeExtension(poster, ".mkv")));
@@ -89,16 +95,31 @@ namespace CyroLia.Tests
                 Click(covers, ScreenPoint(c3d, new Vector3((play[0].X + play[3].X) / 2, (play[0].Y + play[3].Y) / 2 - 5.0f, play[0].Z)));
                 Assert.Same(trailers, played);
                 Assert.Equal(Media + "alpha.mkv", trailers.getStreamURL());
+
+                // VLC plays that address, reaching the stand-in through http_proxy as the program does.
+                Environment.SetEnvironmentVariable("http_proxy", ((WebProxy)WebRequest.DefaultWebProxy).Address.ToString());
+                using (VideoLanClient vlc = new VideoLanClient("--no-video-title-show"))
+                using (VlcMediaListPlayer player = vlc.NewMediaListPlayer())
+                {
+                    player.Load(vlc.NewMedia(trailers.getStreamURL()));
+                    player.Play();
+                    Assert.True(Pump(() => player.State == VlcState.Playing && player.Time > 0, 10000), player.State.ToString());
+                    Assert.InRange(player.Length, 1900, 2100);
+                    player.Stop();
+                }
             }
             finally
             {
+                Environment.SetEnvironmentVariable("http_proxy", null);
                 form.Dispose();
                 services.Stop();
-                // The posters are cached beside the test host: leave it as it was.
-                foreach (string poster in new string[] { "alpha.png", "Falpha.png", "beta.jpg", "Fbeta.jpg" })
-                    File.Delete(Path.Combine(cache, poster));
-                if (!hadCache && Directory.Exists(cache))
-                    Directory.Delete(cache);
+                if (Directory.Exists(cache))
+                {
+                    foreach (string poster in cached)
+                        File.Delete(Path.Combine(cache, poster));
+                    if (!hadCache)
+                        Directory.Delete(cache);
+                }
                 Directory.Delete(folder, true);
             }
         }
