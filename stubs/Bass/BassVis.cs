@@ -1,4 +1,5 @@
-// Stand-in for Bass.Net's visualization add-on (Un4seen.Bass.AddOn.Vis): the calls VisualizationControl makes.
+// Stand-in for Bass.Net's visualization add-on (Un4seen.Bass.AddOn.Vis): the calls VisualizationControl
+// and the player's visualization menu make.
 // There are no Sonique plugins here, so nothing is ever drawn.
 using System;
 
@@ -6,6 +7,22 @@ namespace Un4seen.Bass.AddOn.Vis
 {
     public static class BassVis
     {
+        private static int plugins;
+
+        /// <summary>
+        /// Loads a plugin file to render at the size given; its handle, or 0 when there is no such
+        /// file.
+        /// </summary>
+        public static int BASS_SONIQUEVIS_CreateVis(string file, int width, int height)
+        {
+            return System.IO.File.Exists(file) ? ++plugins : 0;
+        }
+
+        public static bool BASS_SONIQUEVIS_Free(int plugin)
+        {
+            return plugin != 0;
+        }
+
         /// <summary>
         /// Draws the plugin's frame for the stream on the device context; false: nothing was drawn.
         /// </summary>

@@ -534,7 +534,7 @@ namespace CyroLia
             loadKeyMap();
             // Each "|" separates a filter name from its patterns. The index of an entry becomes
             // FilterIndex, so reordering them shifts which filter is selected.
-            openFileDialog.Filter = "Media files | *.asf;*.avi;*.a52;*.aac;*.ac3;*.dts;*.divx;*.dv;*.flac;*.flv;*.gxf;*.m1*;*.m2*;*.m4*;*.mkv;*.mov;*.mp*;*.mts;*.mxf;*.og*;*.ps;*.rm;*.rmvb;*.ts;*.vob;*.wmv*.mka;*.mod;*.oma;*.spx;*.wav;*.wma;*.xm;*.mid;*.midi;*.m3u;*.pls;*.asx" +
+            openFileDialog.Filter = "Media files | *.asf;*.avi;*.a52;*.aac;*.ac3;*.dts;*.divx;*.dv;*.flac;*.flv;*.gxf;*.m1*;*.m2*;*.m4*;*.mkv;*.mov;*.mp*;*.mts;*.mxf;*.og*;*.ps;*.rm;*.rmvb;*.ts;*.vob;*.wmv;*.mka;*.mod;*.oma;*.spx;*.wav;*.wma;*.xm;*.mid;*.midi;*.m3u;*.pls;*.asx" +
                                     "| Video files | *.asf;*.avi;*.divx;*.dv;*.flv;*.gxf;*.m1v;*.m2v;*.m2ts;*.m4v;*.mkv;*.mov;*.mp2;*.mp4;*.mpeg;*.mpeg1;*.mpeg2;*.mpeg4;*.mpg;*.mts;*.mxf;*.ogg;*.ogm;*.ogv;*.ogx;*.ps;*.rm;*.rmvb;*.ts;*.vob;*.wmv" +
                                     "| Audio files | *.a52;*.aac;*.ac3;*.dts;*.flac;*.m4a;*.m4p;*.mka;*.mod;*.mp1;*.mp2;*.mp3;*.oga;*.ogg;*.oma;*.spx;*.wav;*.wma;*.xm;*.mid;*.midi;*.m3u;*.pls;*.asx" +
                                     "| RAR files | *.rar" +

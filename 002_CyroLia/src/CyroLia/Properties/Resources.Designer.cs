@@ -62,6 +62,13 @@ namespace CyroLia.Properties {
             }
         }
         
+        internal static System.Drawing.Icon norvavio {
+            get {
+                object obj = ResourceManager.GetObject("norvavio", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap selecter2 {
             get {
                 object obj = ResourceManager.GetObject("selecter2", resourceCulture);

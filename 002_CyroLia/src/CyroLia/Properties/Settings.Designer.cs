@@ -69,5 +69,77 @@ namespace CyroLia.Properties {
                 this["LibraryFolder"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool MusicInfo {
+            get {
+                return ((bool)(this["MusicInfo"]));
+            }
+            set {
+                this["MusicInfo"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool AlbumCovers {
+            get {
+                return ((bool)(this["AlbumCovers"]));
+            }
+            set {
+                this["AlbumCovers"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool VideoInfo {
+            get {
+                return ((bool)(this["VideoInfo"]));
+            }
+            set {
+                this["VideoInfo"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool VideoCovers {
+            get {
+                return ((bool)(this["VideoCovers"]));
+            }
+            set {
+                this["VideoCovers"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool Subtitles {
+            get {
+                return ((bool)(this["Subtitles"]));
+            }
+            set {
+                this["Subtitles"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string Visualization {
+            get {
+                return ((string)(this["Visualization"]));
+            }
+            set {
+                this["Visualization"] = value;
+            }
+        }
     }
 }
