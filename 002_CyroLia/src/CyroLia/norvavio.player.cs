@@ -176,7 +176,6 @@ namespace CyroLia
         {
             if (bufferWorker.IsBusy)
                 bufferWorker.CancelAsync();
-            showTab(1);
             if (!file.Contains("://") && file.ToLower().EndsWith(".rar"))
                 outputWindow.openRar(file);
             else if (file.StartsWith("http://") || file.StartsWith("https://"))
@@ -195,6 +194,7 @@ namespace CyroLia
                 file = file.Replace('\\', Path.DirectorySeparatorChar);
             controlPanel.bufferText = "";
             controlPanel.titleText = Path.GetFileName(file);
+            waitingFile = file;
             containsVideo = isVideo(file) ? file : "";
             player.Load(vlc.NewMedia(file));
             player.Play();
@@ -221,8 +221,11 @@ namespace CyroLia
 
         private void player_StateChanged(object sender, StateChangedEventArgs e)
         {
-            if (e.NewState == VlcState.Playing && controlPanel.titleText.Length > 0)
+            if (e.NewState == VlcState.Playing && waitingFile.Length > 0)
+            {
+                waitingFile = "";
                 trackStarted();
+            }
             else if (e.NewState == VlcState.Ended && !playlistcontrol1.next())
                 stopPlayback();
             else if (e.NewState == VlcState.Error)
@@ -492,7 +495,7 @@ namespace CyroLia
         {
             if (bufferWorker.IsBusy)
                 return;
-            waitingFile = address;
+            currBuffer = address;
             bufferStop = false;
             bufferCounter = 0;
             startTime = DateTime.Now;
@@ -539,10 +542,7 @@ namespace CyroLia
             else if (e.Error != null)
                 controlPanel.bufferText = e.Error.Message;
             else
-            {
-                currBuffer = waitingFile;
-                startPlayback(currBuffer);
-            }
+                startPlayback((string)e.Result);
             controlPanel.Invalidate();
         }
 
@@ -552,11 +552,13 @@ namespace CyroLia
 
         private void appleTrailers1_TrailerEvent(object sender, EventArgs e)
         {
+            showTab(1);
             openFiles(new string[] { appleTrailers1.getStreamURL() });
         }
 
         private void videoLibrary1_TrailerEvent(object sender, EventArgs e)
         {
+            showTab(1);
             openFiles(new string[] { videoLibrary1.chosenFile });
         }
 
