@@ -106,8 +106,8 @@ namespace CyroLia.Tests
 
         public void Dispose()
         {
-            if (Player != null)
-                Player.Stop();
+            // Closing lets VLC go as the program does.
+            Form.Close();
             Form.Dispose();
             foreach (string path in created)
             {

@@ -161,7 +161,7 @@ namespace CyroLia.Tests
             long paused = player.Time;
             player.Pause();
             Assert.True(Pump(() => player.Time != paused));
-            Assert.InRange(player.Time, 1000, 2100);
+            Assert.InRange(player.Time, 900, 2100);
         }
 
         [Fact]

@@ -344,7 +344,14 @@ namespace CyroLia
                 Settings.Default.WRect = this.RestoreBounds;
             Settings.Default.Save();
             if (player != null)
+            {
+                // VLC is let go here, on the window's thread, and not left to the finalizer.
+                timerUpdate.Stop();
                 player.Stop();
+                player.Dispose();
+                vlc.Dispose();
+                player = null;
+            }
         }
 
         #region drag and drop
