@@ -378,9 +378,20 @@ namespace CyroLia
             controlPanel.Invalidate();
         }
 
+        /// <summary>
+        /// Mono 6 finds xdg-open for Process.Start(url) but does not run it (mono/mono#19836),
+        /// so there the desktop's opener is started itself.
+        /// </summary>
         private void visitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start(siteAddress);
+            try
+            {
+                Process.Start(siteAddress);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                Process.Start("xdg-open", siteAddress);
+            }
         }
 
         private void updatesToolStripMenuItem_Click(object sender, EventArgs e)
@@ -399,9 +410,9 @@ namespace CyroLia
                 string newest;
                 using (WebClient client = new WebClient())
                     newest = client.DownloadString(siteAddress + "version.txt").Trim();
-                if (new Version(newest) > new Version(Application.ProductVersion))
+                if (new Version(newest) > new Version(productVersion))
                     return "Version " + newest + " is available at " + siteAddress;
-                return "You have the newest version (" + Application.ProductVersion + ").";
+                return "You have the newest version (" + productVersion + ").";
             }
             catch (Exception ex)
             {
@@ -409,9 +420,18 @@ namespace CyroLia
             }
         }
 
+        /// <summary>
+        /// The player's own version (0.5.6). Application.ProductVersion is the host's, with the
+        /// build's "+commit" tail that Version does not read.
+        /// </summary>
+        private static string productVersion
+        {
+            get { return typeof(Norvavio).Assembly.GetName().Version.ToString(3); }
+        }
+
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            MessageBox.Show(this, "Norvavio " + Application.ProductVersion + "\nA media player playing through libVLC.\n" + siteAddress, "About Norvavio");
+            MessageBox.Show(this, "Norvavio " + productVersion + "\nA media player playing through libVLC.\n" + siteAddress, "About Norvavio");
         }
 
         #endregion
