@@ -16,6 +16,7 @@ namespace CyroLia.Tests
     public class WindowTests : IDisposable
     {
         static readonly Rectangle start = new Rectangle(40, 30, 760, 560);
+
         /// <summary>
         /// The pointer is left in the screen's corner, away from the windows of later tests.
         /// </summary>
