@@ -111,6 +111,7 @@ namespace CyroLia.Tests
             finally
             {
                 Environment.SetEnvironmentVariable("http_proxy", null);
+                Cursor.Position = Point.Empty;
                 form.Dispose();
                 services.Stop();
                 if (Directory.Exists(cache))

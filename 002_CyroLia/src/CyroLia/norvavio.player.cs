@@ -29,7 +29,6 @@ namespace CyroLia
             player = vlc.NewMediaListPlayer();
             player.SetDrawable(outputWindow.backPanel.Handle);
             player.StateChanged += new VlcMediaPlayer.StateChangedDelegate(player_StateChanged);
-            this.Disposed += new EventHandler(Norvavio_Disposed);
             outputWindow.videoProperties.BrightnessEvent += new VideoProperties.BrightnessEventDelegate(videoProperties_Changed);
             outputWindow.videoProperties.ContrastEvent += new VideoProperties.ContrastEventDelegate(videoProperties_Changed);
             outputWindow.videoProperties.HueEvent += new VideoProperties.HueEventDelegate(videoProperties_Changed);
@@ -39,20 +38,6 @@ namespace CyroLia
             videoLibrary1.setLook(playlistcontrol1.norvavioList1);
             timerUpdate.Start();
             timerLoad.Start();
-        }
-
-        /// <summary>
-        /// VLC goes with the window. Left to the finalizers when the program ends, the player
-        /// would detach its events from libVLC on the finalizer thread, which aborts the process.
-        /// It may come twice: Close disposes the window, and its owner may dispose it again.
-        /// </summary>
-        private void Norvavio_Disposed(object sender, EventArgs e)
-        {
-            if (player == null)
-                return;
-            player.Dispose();
-            player = null;
-            vlc.Dispose();
         }
 
         private void timerLoad_Tick(object sender, EventArgs e)

@@ -345,7 +345,8 @@ namespace CyroLia
             Settings.Default.Save();
             if (player != null)
             {
-                // VLC is let go here, on the window's thread, and not left to the finalizer.
+                // VLC goes with the window. Left to the finalizer when the program ends, the
+                // player would detach its events from libVLC there, which aborts the process.
                 timerUpdate.Stop();
                 player.Stop();
                 player.Dispose();
