@@ -107,7 +107,10 @@ namespace CyroLia.Tests
         public void Dispose()
         {
             if (Player != null)
+            {
                 Player.Stop();
+                Player.Dispose();
+            }
             Form.Dispose();
             foreach (string path in created)
             {

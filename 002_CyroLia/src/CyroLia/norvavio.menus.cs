@@ -138,10 +138,13 @@ namespace CyroLia
             controlPanel.volumeChange(-5);
         }
 
+        /// <summary>
+        /// VLC reports a new mute state only after a while, so the entry's check mark keeps it.
+        /// </summary>
         private void volumeMuteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            player.Mute = !player.Mute;
-            volumeMuteToolStripMenuItem.Checked = player.Mute;
+            volumeMuteToolStripMenuItem.Checked = !volumeMuteToolStripMenuItem.Checked;
+            player.Mute = volumeMuteToolStripMenuItem.Checked;
         }
 
         #endregion
@@ -155,7 +158,8 @@ namespace CyroLia
 
         /// <summary>
         /// The panel's bars run 0 to 1 with the normal picture in the middle; VLC's adjust filter
-        /// takes contrast and brightness 0 to 2, hue -180 to 180 and saturation 0 to 3.
+        /// takes contrast, brightness and saturation 1 and hue 0 as normal, so they run 0 to 2 and
+        /// -180 to 180.
         /// </summary>
         private void videoProperties_Changed(object sender, EventArgs e)
         {
@@ -163,7 +167,7 @@ namespace CyroLia
             player.Brightness = (float)(properties.brightnessProcentage * 2);
             player.Contrast = (float)(properties.contrastProcentage * 2);
             player.Hue = (float)(properties.hueProcentage * 360 - 180);
-            player.Saturation = (float)(properties.saturationProcentage * 3);
+            player.Saturation = (float)(properties.saturationProcentage * 2);
         }
 
         private void scaleToFitToolStripMenuItem_Click(object sender, EventArgs e)

@@ -196,6 +196,8 @@ namespace CyroLia
             controlPanel.bufferText = "";
             controlPanel.titleText = Path.GetFileName(file);
             containsVideo = isVideo(file) ? file : "";
+            // The list player goes on with the media it plays unless it is stopped first.
+            player.Stop();
             player.Load(vlc.NewMedia(file));
             player.Play();
             player.Rate = 1;
@@ -350,6 +352,11 @@ namespace CyroLia
             controlPanel.setProgress(length > 0 ? (double)time / length : 0);
             if (player.ChapterCount != oldChapterCount)
                 fillChapters(chaptersToolStripMenuItem.DropDownItems);
+            // Each new audio output starts at the volume the sound server kept from the last
+            // run; VLC plays at the bar's.
+            int volume = player.Volume;
+            if (volume >= 0 && volume != controlPanel.getVolume())
+                player.Volume = controlPanel.getVolume();
         }
 
         #endregion
