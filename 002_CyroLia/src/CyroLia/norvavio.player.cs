@@ -569,7 +569,7 @@ namespace CyroLia
 
         /// <summary>
         /// The tuned station's tracks join the playlist; the first plays unless something
-        /// already does.
+        /// already does (or is buffered, as the last track is when it asks for more).
         /// </summary>
         private void lastFMain1_UpdateListEvent(object sender, EventArgs e)
         {
@@ -577,7 +577,7 @@ namespace CyroLia
             foreach (tracks track in lastFMain1.trackList)
                 playlistcontrol1.add(track);
             VlcState state = player.State;
-            if (playlistcontrol1.count > first && state != VlcState.Playing && state != VlcState.Paused && state != VlcState.Opening)
+            if (playlistcontrol1.count > first && !bufferWorker.IsBusy && state != VlcState.Playing && state != VlcState.Paused && state != VlcState.Opening)
                 playlistcontrol1.play(first);
         }
 
