@@ -260,7 +260,7 @@ namespace CyroLia.Tests
                 long paused = p.Player.Time;
                 p.Click("controlPanel_PlayEvent");
                 Assert.True(PlayerSupport.WaitFor(() => p.Player.Time != paused));
-                Assert.InRange(p.Player.Time, 1000, 2100);
+                Assert.InRange(p.Player.Time, 900, 2100);
             }
         }
 

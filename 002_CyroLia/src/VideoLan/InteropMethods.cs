@@ -60,6 +60,10 @@ namespace VideoLan
             return Native == VlcState.Ended && ex.b_raised == 1 && ex.i_code == InputError ? VlcState.Error : Native;
         }
 
+        /// <summary>
+        /// libVLC keeps a thread's last error message until it is cleared, so the callers clear it
+        /// before the call that Check looks at.
+        /// </summary>
         static void Check(int Result, ref libvlc_exception_t ex, string Message)
         {
             if (Result != 0)
@@ -109,16 +113,19 @@ namespace VideoLan
 
         internal static void libvlc_media_list_player_play_item_at_index(IntPtr p_mlp, int Index, ref libvlc_exception_t ex)
         {
+            libvlc_clearerr();
             Check(mlp_play_item_at_index(p_mlp, Index), ref ex, "No item at index " + Index);
         }
 
         internal static void libvlc_media_list_player_play_item(IntPtr p_mlp, IntPtr p_md, ref libvlc_exception_t ex)
         {
+            libvlc_clearerr();
             Check(mlp_play_item(p_mlp, p_md), ref ex, "The media is not in the play-list");
         }
 
         internal static void libvlc_media_list_player_next(IntPtr p_mlp, ref libvlc_exception_t ex)
         {
+            libvlc_clearerr();
             Check(mlp_next(p_mlp), ref ex, "No next item in the play-list");
         }
 
