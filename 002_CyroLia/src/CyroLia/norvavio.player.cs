@@ -196,6 +196,8 @@ namespace CyroLia
             controlPanel.titleText = Path.GetFileName(file);
             waitingFile = file;
             containsVideo = isVideo(file) ? file : "";
+            // The list player goes on with the media it plays unless it is stopped first.
+            player.Stop();
             player.Load(vlc.NewMedia(file));
             player.Play();
             player.Rate = 1;
@@ -353,6 +355,11 @@ namespace CyroLia
             controlPanel.setProgress(length > 0 ? (double)time / length : 0);
             if (player.ChapterCount != oldChapterCount)
                 fillChapters(chaptersToolStripMenuItem.DropDownItems);
+            // Each new audio output starts at the volume the sound server kept from the last
+            // run; VLC plays at the bar's.
+            int volume = player.Volume;
+            if (volume >= 0 && volume != controlPanel.getVolume())
+                player.Volume = controlPanel.getVolume();
         }
 
         #endregion
@@ -564,7 +571,7 @@ namespace CyroLia
 
         /// <summary>
         /// The tuned station's tracks join the playlist; the first plays unless something
-        /// already does.
+        /// already does (or is buffered, as the last track is when it asks for more).
         /// </summary>
         private void lastFMain1_UpdateListEvent(object sender, EventArgs e)
         {
@@ -572,7 +579,7 @@ namespace CyroLia
             foreach (tracks track in lastFMain1.trackList)
                 playlistcontrol1.add(track);
             VlcState state = player.State;
-            if (playlistcontrol1.count > first && state != VlcState.Playing && state != VlcState.Paused && state != VlcState.Opening)
+            if (playlistcontrol1.count > first && !bufferWorker.IsBusy && state != VlcState.Playing && state != VlcState.Paused && state != VlcState.Opening)
                 playlistcontrol1.play(first);
         }
 
