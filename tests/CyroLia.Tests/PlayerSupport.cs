@@ -106,8 +106,13 @@ namespace CyroLia.Tests
 
         public void Dispose()
         {
+            // The player is released here: left to the finalizers of the test domain's unload,
+            // libVLC aborted the test host after the run.
             if (Player != null)
+            {
                 Player.Stop();
+                Player.Dispose();
+            }
             Form.Dispose();
             foreach (string path in created)
             {

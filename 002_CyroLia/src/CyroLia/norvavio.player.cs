@@ -29,6 +29,7 @@ namespace CyroLia
             player = vlc.NewMediaListPlayer();
             player.SetDrawable(outputWindow.backPanel.Handle);
             player.StateChanged += new VlcMediaPlayer.StateChangedDelegate(player_StateChanged);
+            player.Played += new VlcMediaPlayer.PlayedDelegate(player_Played);
             outputWindow.videoProperties.BrightnessEvent += new VideoProperties.BrightnessEventDelegate(videoProperties_Changed);
             outputWindow.videoProperties.ContrastEvent += new VideoProperties.ContrastEventDelegate(videoProperties_Changed);
             outputWindow.videoProperties.HueEvent += new VideoProperties.HueEventDelegate(videoProperties_Changed);
@@ -197,7 +198,9 @@ namespace CyroLia
             controlPanel.titleText = Path.GetFileName(file);
             containsVideo = isVideo(file) ? file : "";
             player.Load(vlc.NewMedia(file));
-            player.Play();
+            // The index starts the new list: after a media VLC could not open, a plain Play
+            // would try that one again.
+            player.Play(0);
             player.Rate = 1;
             controlPanel.playState = ControlPanel.ButtonState.ACTIVE;
             controlPanel.Invalidate();
@@ -223,8 +226,6 @@ namespace CyroLia
         {
             if (e.NewState == VlcState.Playing && controlPanel.titleText.Length > 0)
                 trackStarted();
-            else if (e.NewState == VlcState.Ended && !playlistcontrol1.next())
-                stopPlayback();
             else if (e.NewState == VlcState.Error)
             {
                 // The message names the media VLC could not open; the list goes on with the next one.
@@ -233,6 +234,17 @@ namespace CyroLia
                 controlPanel.Invalidate();
                 playlistcontrol1.next();
             }
+        }
+
+        /// <summary>
+        /// The end of a track: the list player has played it and what VLC found inside it (an
+        /// archive's or a folder's files). Its Ended comes earlier, while the list player may still
+        /// go on, and acting on that one raced with it.
+        /// </summary>
+        private void player_Played(object sender, EventArgs e)
+        {
+            if (!playlistcontrol1.next())
+                stopPlayback();
         }
 
         /// <summary>

@@ -122,11 +122,10 @@ namespace CyroLia
                         length = (int)Math.Round(file.Properties.Duration.TotalSeconds);
                     }
                 }
-                catch (TagLib.UnsupportedFormatException)
+                catch (Exception)
                 {
-                }
-                catch (TagLib.CorruptFileException)
-                {
+                    // TagLib throws more than its own exceptions for a broken file (a plain
+                    // Exception for a bad .mkv); such a file is listed under its name.
                 }
             }
             this.add(new tracks(artist, title, length, fileName));

@@ -199,6 +199,8 @@ namespace VideoLan
         [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)]
         internal static extern IntPtr libvlc_media_player_event_manager(IntPtr p_mi);
         [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)]
+        internal static extern IntPtr libvlc_media_list_player_event_manager(IntPtr p_mlp);
+        [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)]
         internal static extern int libvlc_event_attach(IntPtr p_em, int i_event_type, VlcEventCallback f_callback, IntPtr user_data);
         [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)]
         internal static extern void libvlc_event_detach(IntPtr p_em, int i_event_type, VlcEventCallback f_callback, IntPtr user_data);

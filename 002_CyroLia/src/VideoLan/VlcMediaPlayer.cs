@@ -28,7 +28,7 @@ namespace VideoLan
         const int MediaPlayerNothingSpecial = 0x101, MediaPlayerOpening = 0x102, MediaPlayerPlaying = 0x104,
             MediaPlayerPaused = 0x105, MediaPlayerStopped = 0x106, MediaPlayerEndReached = 0x109,
             MediaPlayerEncounteredError = 0x10a, MediaPlayerTimeChanged = 0x10b, MediaPlayerPositionChanged = 0x10c,
-            MediaPlayerSeekableChanged = 0x10d, MediaPlayerPausableChanged = 0x10e;
+            MediaPlayerSeekableChanged = 0x10d, MediaPlayerPausableChanged = 0x10e, MediaListPlayerPlayed = 0x400;
         static readonly int[] EventTypes = { MediaPlayerNothingSpecial, MediaPlayerOpening, MediaPlayerPlaying,
             MediaPlayerPaused, MediaPlayerStopped, MediaPlayerEndReached, MediaPlayerEncounteredError,
             MediaPlayerTimeChanged, MediaPlayerPositionChanged, MediaPlayerSeekableChanged, MediaPlayerPausableChanged };
@@ -38,6 +38,7 @@ namespace VideoLan
         internal VideoLanClient _Vlc;
 
         private IntPtr p_event_manager;
+        private IntPtr p_list_event_manager;
         private IntPtr p_equalizer;
         // Kept in a field so the collector never frees the delegate libVLC calls.
         private InteropMethods.VlcEventCallback _Callback;
@@ -56,6 +57,13 @@ namespace VideoLan
 
         public delegate void PausableChangedDelegate(object sender, PausableChangedEventArgs e);
         public event PausableChangedDelegate PausableChanged;
+
+        /// <summary>
+        /// A list player has played its list to the end, the media VLC found inside its items
+        /// (an archive's or a folder's files) included. Its own Ended comes before it goes on.
+        /// </summary>
+        public delegate void PlayedDelegate(object sender, EventArgs e);
+        public event PlayedDelegate Played;
 
         /// <summary>
         /// Opening, Playing, Paused, Stopped, Ended (end reached) and Error.
@@ -90,6 +98,9 @@ namespace VideoLan
                     InteropMethods.libvlc_event_detach(p_event_manager, type, _Callback, IntPtr.Zero);
                 p_event_manager = IntPtr.Zero;
             }
+            if (p_list_event_manager != IntPtr.Zero)
+                InteropMethods.libvlc_event_detach(p_list_event_manager, MediaListPlayerPlayed, _Callback, IntPtr.Zero);
+            p_list_event_manager = IntPtr.Zero;
             if (p_media_player != IntPtr.Zero)
                 InteropMethods.libvlc_media_player_release(p_media_player);
             p_media_player = IntPtr.Zero;
@@ -114,6 +125,12 @@ namespace VideoLan
             p_event_manager = InteropMethods.libvlc_media_player_event_manager(p_media_player);
             foreach (int type in EventTypes)
                 InteropMethods.libvlc_event_attach(p_event_manager, type, _Callback, IntPtr.Zero);
+            VlcMediaListPlayer list = this as VlcMediaListPlayer;
+            if (list != null)
+            {
+                p_list_event_manager = InteropMethods.libvlc_media_list_player_event_manager(list.p_ml_player);
+                InteropMethods.libvlc_event_attach(p_list_event_manager, MediaListPlayerPlayed, _Callback, IntPtr.Zero);
+            }
         }
 
         // Runs on a libVLC thread: copies the event and posts it; libVLC must not be called here.
@@ -148,6 +165,9 @@ namespace VideoLan
                     return;
                 case MediaPlayerPausableChanged:
                     if (PausableChanged != null) PausableChanged(this, new PausableChangedEventArgs(args, p_data));
+                    return;
+                case MediaListPlayerPlayed:
+                    if (Played != null) Played(this, EventArgs.Empty);
                     return;
             }
             bool failed = p_exception.b_raised == 1 && p_exception.i_code == InteropMethods.InputError;
