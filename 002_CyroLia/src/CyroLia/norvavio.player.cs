@@ -57,7 +57,8 @@ namespace CyroLia
 
         /// <summary>
         /// Adds files, folders and addresses to the playlist and plays the first new entry.
-        /// Folders are searched in the background and play when the search ends.
+        /// A folder's media files take its place in the order (a search in the background
+        /// would play its first file after the others had started, and takes one at a time).
         /// </summary>
         private void openFiles(string[] names)
         {
@@ -65,7 +66,10 @@ namespace CyroLia
             foreach (string name in names)
             {
                 if (Directory.Exists(name))
-                    searchFolder(name);
+                {
+                    foreach (string file in mediaFiles(name))
+                        playlistcontrol1.add(file);
+                }
                 else
                     playlistcontrol1.add(name);
             }
