@@ -29,6 +29,7 @@ namespace CyroLia
             player = vlc.NewMediaListPlayer();
             player.SetDrawable(outputWindow.backPanel.Handle);
             player.StateChanged += new VlcMediaPlayer.StateChangedDelegate(player_StateChanged);
+            player.Played += new VlcMediaPlayer.PlayedDelegate(player_Played);
             outputWindow.videoProperties.BrightnessEvent += new VideoProperties.BrightnessEventDelegate(videoProperties_Changed);
             outputWindow.videoProperties.ContrastEvent += new VideoProperties.ContrastEventDelegate(videoProperties_Changed);
             outputWindow.videoProperties.HueEvent += new VideoProperties.HueEventDelegate(videoProperties_Changed);
@@ -56,7 +57,8 @@ namespace CyroLia
 
         /// <summary>
         /// Adds files, folders and addresses to the playlist and plays the first new entry.
-        /// Folders are searched in the background and play when the search ends.
+        /// A folder's media files take its place in the order (a search in the background
+        /// would play its first file after the others had started, and takes one at a time).
         /// </summary>
         private void openFiles(string[] names)
         {
@@ -64,7 +66,10 @@ namespace CyroLia
             foreach (string name in names)
             {
                 if (Directory.Exists(name))
-                    searchFolder(name);
+                {
+                    foreach (string file in mediaFiles(name))
+                        playlistcontrol1.add(file);
+                }
                 else
                     playlistcontrol1.add(name);
             }
@@ -176,6 +181,8 @@ namespace CyroLia
         {
             if (bufferWorker.IsBusy)
                 bufferWorker.CancelAsync();
+            currBuffer = "";
+            bufferStop = false;
             if (!file.Contains("://") && file.ToLower().EndsWith(".rar"))
                 outputWindow.openRar(file);
             else if (file.StartsWith("http://") || file.StartsWith("https://"))
@@ -199,7 +206,9 @@ namespace CyroLia
             // The list player goes on with the media it plays unless it is stopped first.
             player.Stop();
             player.Load(vlc.NewMedia(file));
-            player.Play();
+            // The index starts the new list: after a media VLC could not open, a plain Play
+            // would try that one again.
+            player.Play(0);
             player.Rate = 1;
             controlPanel.playState = ControlPanel.ButtonState.ACTIVE;
             controlPanel.Invalidate();
@@ -228,8 +237,6 @@ namespace CyroLia
                 waitingFile = "";
                 trackStarted();
             }
-            else if (e.NewState == VlcState.Ended && !playlistcontrol1.next())
-                stopPlayback();
             else if (e.NewState == VlcState.Error)
             {
                 // The message names the media VLC could not open; the list goes on with the next one.
@@ -238,6 +245,17 @@ namespace CyroLia
                 controlPanel.Invalidate();
                 playlistcontrol1.next();
             }
+        }
+
+        /// <summary>
+        /// The end of a track: the list player has played it and what VLC found inside it (an
+        /// archive's or a folder's files). Its Ended comes earlier, while the list player may still
+        /// go on, and acting on that one raced with it.
+        /// </summary>
+        private void player_Played(object sender, EventArgs e)
+        {
+            if (!playlistcontrol1.next())
+                stopPlayback();
         }
 
         /// <summary>
@@ -500,16 +518,15 @@ namespace CyroLia
         /// </summary>
         private void startBuffering(string address)
         {
-            if (bufferWorker.IsBusy)
-                return;
             currBuffer = address;
-            bufferStop = false;
             bufferCounter = 0;
             startTime = DateTime.Now;
             controlPanel.titleText = address;
             controlPanel.bufferText = buffString;
             controlPanel.Invalidate();
-            bufferWorker.RunWorkerAsync(address);
+            // A worker still busy with an earlier stream was cancelled; it starts this one when done.
+            if (!bufferWorker.IsBusy)
+                bufferWorker.RunWorkerAsync(address);
         }
 
         private void bufferWorker_DoWork(object sender, DoWorkEventArgs e)
@@ -544,12 +561,18 @@ namespace CyroLia
 
         private void bufferWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Cancelled || bufferStop)
+            if (bufferStop)
                 controlPanel.bufferText = cancelString;
             else if (e.Error != null)
                 controlPanel.bufferText = e.Error.Message;
+            else if (e.Cancelled || (string)e.Result != currBuffer)
+            {
+                // Something else was asked for meanwhile: another stream is buffered next.
+                if (currBuffer.Length > 0)
+                    bufferWorker.RunWorkerAsync(currBuffer);
+            }
             else
-                startPlayback((string)e.Result);
+                startPlayback(currBuffer);
             controlPanel.Invalidate();
         }
 
