@@ -174,7 +174,7 @@ namespace CyroLia
 			// tagRadioButton
 			// 
 			this.tagRadioButton.AutoSize = true;
-			this.tagRadioButton.Location = new System.Drawing.Point(80, 58);
+			this.tagRadioButton.Location = new System.Drawing.Point(120, 58);
 			this.tagRadioButton.Name = "tagRadioButton";
 			this.tagRadioButton.TabIndex = 2;
 			this.tagRadioButton.Text = "Tag";
