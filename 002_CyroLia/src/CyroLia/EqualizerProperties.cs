@@ -12,25 +12,9 @@ namespace CyroLia
 	/// +20. A released slider raises ValueChangedEvent carrying that slider; its Tag is the band
 	/// index, or -1 for the preamp.
 	/// </summary>
-	public class EqualizerProperties : UserControl
+	public class EqualizerProperties : PropertiesPanel
 	{
 		#region Variables
-
-		/// <summary>
-		/// The skin images start as 1x1 placeholders, so painting works before a skin is assigned.
-		/// </summary>
-		internal Image backImage = new Bitmap(1,1);
-		internal Image closeImage = new Bitmap(1,1);
-		internal Image closeHImage = new Bitmap(1,1);
-		internal Image closePImage = new Bitmap(1,1);
-
-		internal Rectangle backRect;
-		internal Rectangle closeRect;
-		internal Rectangle closeHRect;
-		internal Rectangle closePRect;
-		internal Rectangle titleTextRect;
-
-		internal string titleString;
 
 		/// <summary>
 		/// The gain range of VLC's equalizer, in dB.
@@ -44,12 +28,6 @@ namespace CyroLia
 		internal MyTrackBar[] sliders;
 		private string[] labels = { "Preamp", "60", "170", "310", "600", "1K", "3K", "6K", "12K", "14K", "16K" };
 
-		internal enum ButtonState { STANDARD, HOVER, PRESSED }
-		private ButtonState closeState;
-
-		private Brush textBrush;
-		private Font textFont;
-
 		#endregion
 
 		#region Constructor
@@ -57,11 +35,8 @@ namespace CyroLia
 		public EqualizerProperties()
 		{
 			InitializeComponent();
-			SetStyle(ControlStyles.UserPaint | ControlStyles.Opaque | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
 
 			titleString = "Equalizer";
-			textBrush = new SolidBrush(Color.FromArgb(137, 143, 162));
-			textFont = new Font("Arial", 11, FontStyle.Regular, GraphicsUnit.Pixel);
 
 			sliders = new MyTrackBar[labels.Length];
 			for(int i = 0; i < sliders.Length; i++)
@@ -89,7 +64,7 @@ namespace CyroLia
 		/// </summary>
 		private void layoutSliders()
 		{
-			int top = titleTextRect.Y - backRect.Y + titleTextRect.Height + 6;
+			int top = contentTop;
 			int step = Math.Max(14, (Width - 12) / sliders.Length);
 			for(int i = 0; i < sliders.Length; i++)
 			{
@@ -99,43 +74,16 @@ namespace CyroLia
 
 		protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
 		{
-			e.Graphics.DrawImage(backImage, 0, 0, Width + 1, Height);
-			// The close button keeps to the control's right edge, as on VideoProperties.
-			int backWidth = backRect.X + backRect.Width;
-
-			if(closeState == ButtonState.STANDARD)
-			{
-				e.Graphics.DrawImage(closeImage, Width - backWidth + closeRect.X, closeRect.Y - backRect.Y, closeRect.Width, closeRect.Height);
-			}
-			else if (closeState == ButtonState.HOVER)
-			{
-				e.Graphics.DrawImage(closeHImage, Width - backWidth + closeHRect.X, closeHRect.Y - backRect.Y, closeHRect.Width, closeHRect.Height);
-			}
-			else if (closeState == ButtonState.PRESSED)
-			{
-				e.Graphics.DrawImage(closePImage, Width - backWidth + closePRect.X, closePRect.Y - backRect.Y, closePRect.Width, closePRect.Height);
-			}
-
+			base.OnPaint(e);
+			// Each label is centred under its slider.
 			StringFormat format = new StringFormat();
 			format.Trimming =  StringTrimming.EllipsisCharacter;
-
-			Rectangle textRect = new Rectangle(titleTextRect.X - backRect.X - 20, titleTextRect.Y - backRect.Y - 1, Width - titleTextRect.X + backRect.X, titleTextRect.Height + 3);
-			e.Graphics.DrawString(titleString, textFont, textBrush, textRect, format);
-
-			// Each label is centred under its slider.
 			format.Alignment = StringAlignment.Center;
 			for(int i = 0; i < sliders.Length; i++)
 			{
-				textRect = new Rectangle(sliders[i].Left - 12, sliders[i].Bottom + 2, sliders[i].Width + 24, 14);
+				Rectangle textRect = new Rectangle(sliders[i].Left - 12, sliders[i].Bottom + 2, sliders[i].Width + 24, 14);
 				e.Graphics.DrawString(labels[i], textFont, textBrush, textRect, format);
 			}
-		}
-
-		private bool overClose(Point e)
-		{
-			int backWidth = backRect.X + backRect.Width;
-			return Width - backWidth + closeRect.X < e.X && Width - backWidth + closeRect.X + closeRect.Width > e.X &&
-				closeRect.Y - backRect.Y < e.Y && closeRect.Y - backRect.Y + closeRect.Height > e.Y;
 		}
 
 		#endregion
@@ -147,27 +95,6 @@ namespace CyroLia
 			if(ValueChangedEvent != null)
 			{
 				ValueChangedEvent(this, new ValueChangedArgs(slider));
-			}
-		}
-
-		private void EqualizerProperties_MouseMove(object sender, MouseEventArgs e)
-		{
-			ButtonState state = overClose(e.Location) ? ButtonState.HOVER : ButtonState.STANDARD;
-			if(closeState != state)
-			{
-				closeState = state;
-				Invalidate();
-			}
-		}
-
-		/// <summary>
-		/// Close only hides the panel; the gains stay for the next time it is shown.
-		/// </summary>
-		private void EqualizerProperties_MouseDown(object sender, MouseEventArgs e)
-		{
-			if(overClose(e.Location))
-			{
-				Hide();
 			}
 		}
 
@@ -212,8 +139,6 @@ namespace CyroLia
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.Name = "EqualizerProperties";
 			this.Size = new System.Drawing.Size(372, 124);
-			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.EqualizerProperties_MouseMove);
-			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.EqualizerProperties_MouseDown);
 			this.Resize += new System.EventHandler(this.EqualizerProperties_Resize);
 			this.VisibleChanged += new System.EventHandler(this.EqualizerProperties_Resize);
 			this.ResumeLayout(false);

@@ -15,25 +15,9 @@ namespace CyroLia
 	/// double-clicked row is downloaded beside the media file and LoadSubtitleEvent is raised with
 	/// subtitleFile naming it.
 	/// </summary>
-	public class SubtitleProperties : UserControl
+	public class SubtitleProperties : PropertiesPanel
 	{
 		#region Variables
-
-		/// <summary>
-		/// The skin images start as 1x1 placeholders, so painting works before a skin is assigned.
-		/// </summary>
-		internal Image backImage = new Bitmap(1,1);
-		internal Image closeImage = new Bitmap(1,1);
-		internal Image closeHImage = new Bitmap(1,1);
-		internal Image closePImage = new Bitmap(1,1);
-
-		internal Rectangle backRect;
-		internal Rectangle closeRect;
-		internal Rectangle closeHRect;
-		internal Rectangle closePRect;
-		internal Rectangle titleTextRect;
-
-		internal string titleString;
 
 		/// <summary>
 		/// The subtitle file last downloaded, for the LoadSubtitleEvent listener.
@@ -44,11 +28,6 @@ namespace CyroLia
 		private string token;
 		private ISubtitleService service;
 
-		internal enum ButtonState { STANDARD, HOVER, PRESSED }
-		private ButtonState closeState;
-
-		private Brush textBrush;
-		private Font textFont;
 		private Image subtitleIcon;
 
 		#endregion
@@ -58,11 +37,8 @@ namespace CyroLia
 		public SubtitleProperties()
 		{
 			InitializeComponent();
-			SetStyle(ControlStyles.UserPaint | ControlStyles.Opaque | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
 
 			titleString = "Online subtitles";
-			textBrush = new SolidBrush(Color.FromArgb(137, 143, 162));
-			textFont = new Font("Arial", 11, FontStyle.Regular, GraphicsUnit.Pixel);
 
 			// The list's row pictures come with the skin; these stand in until then.
 			norvavioList1.playlistGDI1.playImage = new Bitmap(1,1);
@@ -139,67 +115,14 @@ namespace CyroLia
 		/// </summary>
 		private void layoutList()
 		{
-			int top = titleTextRect.Y - backRect.Y + titleTextRect.Height + 6;
+			int top = contentTop;
 			norvavioList1.SetBounds(6, top, Math.Max(0, Width - 12), Math.Max(0, Height - top - 6));
 		}
 
-		protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
-		{
-			e.Graphics.DrawImage(backImage, 0, 0, Width + 1, Height);
-			// The close button keeps to the control's right edge, as on VideoProperties.
-			int backWidth = backRect.X + backRect.Width;
-
-			if(closeState == ButtonState.STANDARD)
-			{
-				e.Graphics.DrawImage(closeImage, Width - backWidth + closeRect.X, closeRect.Y - backRect.Y, closeRect.Width, closeRect.Height);
-			}
-			else if (closeState == ButtonState.HOVER)
-			{
-				e.Graphics.DrawImage(closeHImage, Width - backWidth + closeHRect.X, closeHRect.Y - backRect.Y, closeHRect.Width, closeHRect.Height);
-			}
-			else if (closeState == ButtonState.PRESSED)
-			{
-				e.Graphics.DrawImage(closePImage, Width - backWidth + closePRect.X, closePRect.Y - backRect.Y, closePRect.Width, closePRect.Height);
-			}
-
-			StringFormat format = new StringFormat();
-			format.Trimming =  StringTrimming.EllipsisCharacter;
-
-			Rectangle textRect = new Rectangle(titleTextRect.X - backRect.X - 20, titleTextRect.Y - backRect.Y - 1, Width - titleTextRect.X + backRect.X, titleTextRect.Height + 3);
-			e.Graphics.DrawString(titleString, textFont, textBrush, textRect, format);
-		}
-
-		private bool overClose(Point e)
-		{
-			int backWidth = backRect.X + backRect.Width;
-			return Width - backWidth + closeRect.X < e.X && Width - backWidth + closeRect.X + closeRect.Width > e.X &&
-				closeRect.Y - backRect.Y < e.Y && closeRect.Y - backRect.Y + closeRect.Height > e.Y;
-		}
 
 		#endregion
 
 		#region Events
-
-		private void SubtitleProperties_MouseMove(object sender, MouseEventArgs e)
-		{
-			ButtonState state = overClose(e.Location) ? ButtonState.HOVER : ButtonState.STANDARD;
-			if(closeState != state)
-			{
-				closeState = state;
-				Invalidate();
-			}
-		}
-
-		/// <summary>
-		/// Close only hides the panel; its list stays for the next time it is shown.
-		/// </summary>
-		private void SubtitleProperties_MouseDown(object sender, MouseEventArgs e)
-		{
-			if(overClose(e.Location))
-			{
-				Hide();
-			}
-		}
 
 		private void SubtitleProperties_Resize(object sender, EventArgs e)
 		{
@@ -297,8 +220,6 @@ namespace CyroLia
 			this.Controls.Add(this.norvavioList1);
 			this.Name = "SubtitleProperties";
 			this.Size = new System.Drawing.Size(372, 124);
-			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.SubtitleProperties_MouseMove);
-			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.SubtitleProperties_MouseDown);
 			this.Resize += new System.EventHandler(this.SubtitleProperties_Resize);
 			this.VisibleChanged += new System.EventHandler(this.SubtitleProperties_VisibleChanged);
 			this.ResumeLayout(false);
