@@ -129,5 +129,41 @@ namespace CyroLia.Tests
                 Assert.True(p.Form.IsDisposed);
             }
         }
+
+        /// <summary>
+        /// A and V with no tracks leave the player as it was; with the clip's two languages A goes
+        /// from the one that plays to the other and back, never to "Disable".
+        /// </summary>
+        [Fact]
+        public void TrackKeysDoNothingWithoutTracksAndCycleFromThePlayingOne()
+        {
+            using (PlayerSupport p = WindowTests.Open())
+            {
+                Press(p.Form, Keys.A);
+                Press(p.Form, Keys.V);
+                Assert.False(p.Form.IsDisposed);
+            }
+            using (PlayerSupport p = new PlayerSupport(TestSupport.Data("clip.mkv")))
+            {
+                Assert.True(PlayerSupport.WaitFor(() => p.Player.State == VideoLan.VlcState.Playing && p.Player.AudioTrack != -1));
+                int first = p.Player.AudioTrack;
+                Press(p.Form, Keys.A);
+                int second = p.Player.AudioTrack;
+                Assert.NotEqual(-1, second);
+                Assert.NotEqual(first, second);
+                Press(p.Form, Keys.A);
+                Assert.Equal(first, p.Player.AudioTrack);
+            }
+        }
+
+        /// <summary>
+        /// keymap.ini's "Return" is the key Mono prints as "Enter": the values match.
+        /// </summary>
+        [Fact]
+        public void AKeyWithTwoNamesMatchesEither()
+        {
+            using (PlayerSupport p = WindowTests.Open())
+                Assert.True((bool)p.Call("handleKeys", new KeyEventArgs(Keys.Enter)));
+        }
     }
 }

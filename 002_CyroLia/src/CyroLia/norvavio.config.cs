@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -57,7 +58,8 @@ namespace CyroLia
 
         /// <summary>
         /// keymap.ini beside the program holds one "Label = keys" line per action, the keys as
-        /// KeyEventArgs.KeyData prints them (HotKeyPanel writes it).
+        /// KeyEventArgs.KeyData prints them (HotKeyPanel writes it). handleKeys compares their
+        /// values, so a key with two names (Return, Enter) matches either.
         /// </summary>
         private void loadKeyMap()
         {
@@ -76,11 +78,11 @@ namespace CyroLia
                 focused = ((ContainerControl)focused).ActiveControl;
             if (!listenToKeys || !loadComplete || focused is TextBoxBase)
                 return false;
-            string keys = e.KeyData.ToString();
             foreach (string line in keymap)
             {
                 int equals = line.IndexOf(" = ");
-                if (equals > 0 && line.Substring(equals + 3).Trim() == keys)
+                Keys keys;
+                if (equals > 0 && Enum.TryParse(line.Substring(equals + 3).Trim(), out keys) && keys == e.KeyData)
                     return keyAction(line.Substring(0, equals));
             }
             return false;
@@ -112,12 +114,10 @@ namespace CyroLia
                 case "Volume up": controlPanel.volumeChange(5); break;
                 case "Volume down": controlPanel.volumeChange(-5); break;
                 case "Cycle audio language":
-                    audioIndex = cycle(player.AudioTracks, audioIndex);
-                    player.AudioTrack = player.AudioTracks[audioIndex].Key;
+                    player.AudioTrack = cycle(player.AudioTracks, player.AudioTrack, 1);
                     break;
                 case "Cycle subtitles":
-                    subIndex = cycle(player.SubtitleTracks, subIndex);
-                    player.SubtitleTrack = player.SubtitleTracks[subIndex].Key;
+                    player.SubtitleTrack = cycle(player.SubtitleTracks, player.SubtitleTrack, 0);
                     break;
                 case "Cycle aspect ratios":
                     aspIndex = (aspIndex + 1) % menuaspectRatioToolStripMenuItem.DropDownItems.Count;
@@ -146,11 +146,15 @@ namespace CyroLia
         }
 
         /// <summary>
-        /// The index after index in a track list, back to the first after the last.
+        /// The id of the track after the current one, back to the entry at first after the last
+        /// (1 leaves out the "Disable" entry); with no track to go to, the current one.
         /// </summary>
-        private static int cycle(Array tracks, int index)
+        private static int cycle(KeyValuePair<int, string>[] tracks, int current, int first)
         {
-            return tracks.Length == 0 ? 0 : (index + 1) % tracks.Length;
+            if (tracks.Length <= first)
+                return current;
+            int index = Array.FindIndex(tracks, track => track.Key == current) + 1;
+            return tracks[index < first || index >= tracks.Length ? first : index].Key;
         }
 
         /// <summary>
