@@ -200,6 +200,35 @@ namespace CyroLia.Tests
             }
         }
 
+        /// <summary>
+        /// Fullscreen from a maximized window covers the screen; leaving it maximizes the window
+        /// again, and restoring it gives back the normal bounds from before.
+        /// </summary>
+        [Fact]
+        public void FullscreenFromMaximizedComesBackMaximizedWithTheNormalBounds()
+        {
+            using (PlayerSupport p = Open())
+            {
+                Form f = p.Form;
+                Process wm = WindowManager(f);
+                try
+                {
+                    ClickButton(p, 5);
+                    Assert.True(PlayerSupport.WaitFor(() => f.WindowState == FormWindowState.Maximized));
+                    ClickButton(p, 6);
+                    Assert.True(PlayerSupport.WaitFor(() => f.WindowState == FormWindowState.Normal && f.Bounds == Screen.FromControl(f).Bounds));
+                    p.Click("fullscreenToolStripMenuItem_Click");
+                    Assert.True(PlayerSupport.WaitFor(() => f.WindowState == FormWindowState.Maximized));
+                    ClickButton(p, 5);
+                    Assert.True(PlayerSupport.WaitFor(() => f.WindowState == FormWindowState.Normal && f.Bounds == start));
+                }
+                finally
+                {
+                    Stop(wm);
+                }
+            }
+        }
+
         [Fact]
         public void TabsShowThePlayerTrailersLibraryAndRadio()
         {

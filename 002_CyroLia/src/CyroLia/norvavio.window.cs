@@ -106,7 +106,7 @@ namespace CyroLia
 
         private void timerRight_Tick(object sender, EventArgs e)
         {
-            this.Width = oldWidth + Cursor.Position.X - tempPos.X;
+            this.Width = Math.Max(oldWidth + Cursor.Position.X - tempPos.X, MinimumSize.Width);
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace CyroLia
 
         private void timerDown_Tick(object sender, EventArgs e)
         {
-            this.Height = oldHeight + Cursor.Position.Y - tempPos.Y;
+            this.Height = Math.Max(oldHeight + Cursor.Position.Y - tempPos.Y, MinimumSize.Height);
         }
 
         private void timerUp_Tick(object sender, EventArgs e)
@@ -250,18 +250,21 @@ namespace CyroLia
         #region fullscreen
 
         /// <summary>
-        /// Switches between fullscreen and the window as it was. In fullscreen the edges and the
-        /// tab bar go, the control panel slides away and mouseCheck brings it back when the
-        /// pointer moves.
+        /// Switches between fullscreen and the window as it was: its normal bounds are kept, and
+        /// a maximized window (the tab bar's maxState) is maximized again. In fullscreen the edges
+        /// and the tab bar go, the control panel slides away and mouseCheck brings it back when
+        /// the pointer moves.
         /// </summary>
         private void fullscreen()
         {
             fullScreen = !fullScreen;
             if (fullScreen)
             {
-                oldLocation = this.Location;
-                oldWidth = this.Width;
-                oldHeight = this.Height;
+                Rectangle normal = WindowState == FormWindowState.Normal ? this.Bounds : this.RestoreBounds;
+                oldLocation = normal.Location;
+                oldWidth = normal.Width;
+                oldHeight = normal.Height;
+                this.WindowState = FormWindowState.Normal;
                 this.Bounds = Screen.FromControl(this).Bounds;
                 mcounter = 0;
                 mouseCheck.Start();
@@ -270,6 +273,8 @@ namespace CyroLia
             {
                 mouseCheck.Stop();
                 this.Bounds = new Rectangle(oldLocation.X, oldLocation.Y, oldWidth, oldHeight);
+                if (tabsControl.maxState == TabsControl.ButtonState.ACTIVE)
+                    this.WindowState = FormWindowState.Maximized;
             }
             tabsControl.Visible = leftEdge.Visible = rightEdge.Visible = !fullScreen;
             controlPanel.setFullscreen(fullScreen);
@@ -303,16 +308,44 @@ namespace CyroLia
             }
         }
 
+        /// <summary>
+        /// Cursor.Hide does nothing under Mono on X11, so a hidden pointer is the blank myCursor
+        /// over the form.
+        /// </summary>
         private void showPointer(bool show)
         {
             if (show != showMouse)
             {
                 showMouse = show;
-                if (show)
-                    Cursor.Show();
-                else
-                    Cursor.Hide();
+                if (myCursor == null)
+                    myCursor = blankCursor();
+                this.Cursor = show ? Cursors.Default : myCursor;
             }
+        }
+
+        /// <summary>
+        /// A 32x32 1-bit .cur whose mask leaves every pixel transparent: the file's header and
+        /// its one entry (22 bytes), a BITMAPINFOHEADER (40), two colours (8), the colour rows
+        /// (128, all 0) and the mask rows (128, all 1).
+        /// </summary>
+        private static Cursor blankCursor()
+        {
+            byte[] cur = new byte[326];
+            cur[2] = 2;
+            cur[4] = 1;
+            cur[6] = cur[7] = 32;
+            cur[8] = 2;
+            cur[14] = 304 & 0xFF;
+            cur[15] = 304 >> 8;
+            cur[18] = 22;
+            cur[22] = 40;
+            cur[26] = 32;
+            cur[30] = 64;
+            cur[34] = 1;
+            cur[36] = 1;
+            for (int i = 198; i < cur.Length; i++)
+                cur[i] = 0xFF;
+            return new Cursor(new MemoryStream(cur));
         }
 
         /// <summary>
