@@ -111,6 +111,20 @@ namespace CyroLia.Tests
                 Assert.True(musicTimer.Enabled);
                 p.Click("timerMusicInfo_Tick");
                 Assert.False(music.Visible);
+                // Shown again while its timer runs, the info stays its full time.
+                musicTimer.Interval = 1000;
+                p.Call("showInfo", false);
+                PlayerSupport.Pump(600);
+                p.Call("showInfo", false);
+                PlayerSupport.Pump(600);
+                Assert.True(music.Visible);
+                Assert.True(PlayerSupport.WaitFor(() => !music.Visible, 2000));
+                // The timer hides the info it showed, not a panel the user has opened since.
+                p.Call("showInfo", false);
+                p.Click("equalizerToolStripMenuItem_Click");
+                p.Click("timerMusicInfo_Tick");
+                Assert.True(output.equalizer.Visible);
+                p.Click("controlPanel_HideInfoEvent");
                 // The info button shows it and keeps it.
                 p.Click("controlPanel_ShowInfoEvent");
                 Assert.True(music.Visible);

@@ -18,6 +18,11 @@ namespace CyroLia
 
 		internal RarControl rarControl = new RarControl();
 
+		/// <summary>
+		/// The panel showPanel showed last; null once hidePanels has hidden them.
+		/// </summary>
+		internal Control shownPanel;
+
 		#endregion
 
 		#region Constructor
@@ -42,6 +47,7 @@ namespace CyroLia
 			hidePanels();
 			panel.SetBounds(0, Height - panel.Height, Width, panel.Height);
 			panel.Show();
+			shownPanel = panel;
 		}
 
 		internal void hidePanels()
@@ -51,6 +57,7 @@ namespace CyroLia
 			videoProperties.Hide();
 			equalizer.Hide();
 			subsPanel.Hide();
+			shownPanel = null;
 		}
 
 		/// <summary>

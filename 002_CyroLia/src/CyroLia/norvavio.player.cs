@@ -240,8 +240,13 @@ namespace CyroLia
             else if (e.NewState == VlcState.Error)
             {
                 // The message names the media VLC could not open; the list goes on with the next one.
+                // The screen draws the title beside a time only: a blank one stands for the time
+                // of the track before.
                 controlPanel.titleText = Marshal.PtrToStringAnsi(player.p_exception.psz_message);
                 controlPanel.playState = ControlPanel.ButtonState.STANDARD;
+                controlPanel.timePText = " ";
+                controlPanel.timeRText = "";
+                controlPanel.setProgress(0);
                 controlPanel.Invalidate();
                 playlistcontrol1.next();
             }
@@ -294,6 +299,9 @@ namespace CyroLia
                 outputWindow.showVisualization();
             else
                 outputWindow.hideVisualization();
+            // The last frame of a video before stays on the screen until it is painted over.
+            if (!video)
+                outputWindow.backPanel.Invalidate();
             if (video && !subConfig)
                 player.SubtitleTrack = -1;
             if (video ? vinfoConfig : ainfoConfig)
@@ -475,7 +483,7 @@ namespace CyroLia
 
         /// <summary>
         /// Shows the music or the video info over the output window; a new track hides it
-        /// again after the info timer's 10 seconds.
+        /// again after the info timer's full 10 seconds.
         /// </summary>
         private void showInfo(bool video)
         {
@@ -484,28 +492,35 @@ namespace CyroLia
             {
                 outputWindow.videoInfoPanel.statsText = stats;
                 outputWindow.showPanel(outputWindow.videoInfoPanel);
+                timerVideoInfo.Stop();
                 timerVideoInfo.Start();
             }
             else
             {
                 outputWindow.musicInfoPanel.statsText = stats;
                 outputWindow.showPanel(outputWindow.musicInfoPanel);
+                timerMusicInfo.Stop();
                 timerMusicInfo.Start();
             }
             controlPanel.infoState = ControlPanel.ButtonState.ACTIVE;
             controlPanel.Invalidate();
         }
 
+        /// <summary>
+        /// An info timer hides the info panel it showed, not one the user has opened since.
+        /// </summary>
         private void timerMusicInfo_Tick(object sender, EventArgs e)
         {
             timerMusicInfo.Stop();
-            controlPanel_HideInfoEvent(sender, e);
+            if (outputWindow.shownPanel == outputWindow.musicInfoPanel)
+                controlPanel_HideInfoEvent(sender, e);
         }
 
         private void timerVideoInfo_Tick(object sender, EventArgs e)
         {
             timerVideoInfo.Stop();
-            controlPanel_HideInfoEvent(sender, e);
+            if (outputWindow.shownPanel == outputWindow.videoInfoPanel)
+                controlPanel_HideInfoEvent(sender, e);
         }
 
         #endregion
