@@ -102,9 +102,8 @@ namespace cbar
       m_sBitmapSize = new Size(BitmapWidth, BitmapHeight);
 
       InitializeComponent();
-      // DoubleBuffer with Opaque means the background is never erased and every draw must cover
-      // the whole control. ResizeRedraw repaints on any size change.
-      SetStyle(ControlStyles.DoubleBuffer, true);
+      // Opaque means the background is never erased and every draw must cover the whole control.
+      // ResizeRedraw repaints on any size change.
       SetStyle(ControlStyles.ResizeRedraw, true);
       SetStyle(ControlStyles.Opaque, true);
     }
@@ -301,14 +300,15 @@ namespace cbar
         {
           fPosition[1] = (float)(fPosition[0] + BitmapHeight / (double)2);
           fPosition[2] = (float)(fPosition[1] + ((BitmapWidth - BitmapHeight) / (double)2));
+          g.DrawImage(thumbImage, fPosition[0], 1);
         }
         else
         {
           fPosition[1] = (float)(fPosition[0] + (BitmapWidth) / (double)2);
           fPosition[2] = (float)(fPosition[1] + ((BitmapHeight - BitmapWidth) / (double)2));
+          g.DrawImage(thumbImage, 1, fPosition[0]);
         }
 
-        g.DrawImage(thumbImage, fPosition[0], 1);
         return fPosition[0];
       }
       catch (System.Exception e)

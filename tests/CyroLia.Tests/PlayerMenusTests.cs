@@ -306,18 +306,22 @@ namespace CyroLia.Tests
                 Assert.Equal("", Settings.Default.Visualization);
                 menu.Close();
 
-                // J23: a click high on a band's slider raises that band, low on the preamp lowers it.
+                // J23: the sliders are named by libVLC 3's bands. A click high on a band's slider
+                // raises that band and leaves the preamp at libVLC's flat 12 dB; low on the preamp
+                // lowers it.
                 Item(p, "equalizerToolStripMenuItem").PerformClick();
                 EqualizerProperties equalizer = p.Get<OutputWindow>("outputWindow").equalizer;
                 Assert.True(equalizer.Visible);
+                Assert.Equal(new[] { "Preamp", "31", "63", "125", "250", "500", "1K", "2K", "4K", "8K", "16K" }, equalizer.labels);
                 cbar.CBar band = equalizer.sliders[4], preamp = equalizer.sliders[0];
                 CBarTests.Mouse(band, "MouseDown", 7, band.Height / 4);
                 CBarTests.Mouse(band, "MouseUp", 0, 0);
+                IntPtr settings = (IntPtr)typeof(VlcMediaPlayer).GetField("p_equalizer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p.Player);
+                Assert.Equal(12, libvlc_audio_equalizer_get_preamp(settings));
                 CBarTests.Mouse(preamp, "MouseDown", 7, preamp.Height * 3 / 4);
                 CBarTests.Mouse(preamp, "MouseUp", 0, 0);
                 Assert.InRange(band.Value, 1, 20);
                 Assert.InRange(preamp.Value, -20, -1);
-                IntPtr settings = (IntPtr)typeof(VlcMediaPlayer).GetField("p_equalizer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p.Player);
                 Assert.Equal(band.Value, libvlc_audio_equalizer_get_amp_at_index(settings, 3));
                 Assert.Equal(preamp.Value, libvlc_audio_equalizer_get_preamp(settings));
             }

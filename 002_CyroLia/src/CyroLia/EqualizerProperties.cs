@@ -23,10 +23,11 @@ namespace CyroLia
 		internal const int maxGain = 20;
 
 		/// <summary>
-		/// Slider 0 is the preamp; slider i is band i - 1, at the frequency of label i.
+		/// Slider 0 is the preamp; slider i is band i - 1, at the frequency of label i (setBands
+		/// names them).
 		/// </summary>
 		internal MyTrackBar[] sliders;
-		private string[] labels = { "Preamp", "60", "170", "310", "600", "1K", "3K", "6K", "12K", "14K", "16K" };
+		internal string[] labels = { "Preamp", "", "", "", "", "", "", "", "", "", "" };
 
 		#endregion
 
@@ -70,6 +71,21 @@ namespace CyroLia
 			{
 				sliders[i].SetBounds(6 + i * step + (step - 14) / 2, top, 14, Height - top - 18);
 			}
+		}
+
+		/// <summary>
+		/// Labels each band's slider with the frequency libVLC gives the band, and puts the preamp
+		/// slider at the player's preamp (libVLC's flat one before any change).
+		/// </summary>
+		internal void setBands(VideoLan.VlcMediaPlayer player)
+		{
+			for(int band = 0; band < player.EqualizerBandCount && band + 1 < labels.Length; band++)
+			{
+				float frequency = player.EqualizerBandFrequency(band);
+				labels[band + 1] = frequency < 1000 ? ((int)(frequency + 0.5f)).ToString() : (frequency / 1000) + "K";
+			}
+			sliders[0].Value = (long)Math.Round(player.EqualizerPreamp);
+			Invalidate();
 		}
 
 		protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)

@@ -35,6 +35,7 @@ namespace CyroLia
             outputWindow.videoProperties.HueEvent += new VideoProperties.HueEventDelegate(videoProperties_Changed);
             outputWindow.videoProperties.SaturationEvent += new VideoProperties.SaturationEventDelegate(videoProperties_Changed);
             outputWindow.equalizer.ValueChangedEvent += new EqualizerProperties.ValueChangedEventDelegate(equalizer_ValueChangedEvent);
+            outputWindow.equalizer.setBands(player);
             outputWindow.subsPanel.LoadSubtitleEvent += new SubtitleProperties.LoadSubtitleEventDelegate(subsPanel_LoadSubtitleEvent);
             videoLibrary1.setLook(playlistcontrol1.norvavioList1);
             timerUpdate.Start();

@@ -323,7 +323,9 @@ namespace VideoLan
         [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)]
         internal static extern float libvlc_audio_equalizer_get_band_frequency(uint u_index);
         [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)]
-        internal static extern IntPtr libvlc_audio_equalizer_new();
+        internal static extern IntPtr libvlc_audio_equalizer_new_from_preset(uint u_index);
+        [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)]
+        internal static extern float libvlc_audio_equalizer_get_preamp(IntPtr p_equalizer);
         [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)]
         internal static extern void libvlc_audio_equalizer_release(IntPtr p_equalizer);
         [DllImport(Lib, CallingConvention = CallingConvention.Cdecl)]

@@ -373,10 +373,22 @@ namespace VideoLan
             InteropMethods.libvlc_media_player_set_equalizer(p_media_player, p_equalizer);
         }
 
+        /// <summary>
+        /// The pre-amplification in dB; before any change it is that of libVLC's flat sound.
+        /// </summary>
+        public float EqualizerPreamp
+        {
+            get { return InteropMethods.libvlc_audio_equalizer_get_preamp(Equalizer()); }
+        }
+
+        /// <summary>
+        /// The equalizer starts as libVLC's "Flat" preset (preset 0), whose preamp keeps the sound
+        /// as loud as with no equalizer.
+        /// </summary>
         private IntPtr Equalizer()
         {
             if (p_equalizer == IntPtr.Zero)
-                p_equalizer = InteropMethods.libvlc_audio_equalizer_new();
+                p_equalizer = InteropMethods.libvlc_audio_equalizer_new_from_preset(0);
             return p_equalizer;
         }
 
