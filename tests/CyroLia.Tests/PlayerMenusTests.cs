@@ -181,13 +181,14 @@ namespace CyroLia.Tests
                     Assert.Equal(size.Value, p.Player.Scale);
                 }
 
-                // J17: the entries' texts are VLC's ratios and crops; Standard is the media's own.
+                // J17: the entries' texts are VLC's ratios and crops, a decimal one in whole numbers
+                // as libVLC 3 reads them; Standard is the media's own.
                 ToolStripItemCollection aspects = Item(p, "menuaspectRatioToolStripMenuItem").DropDownItems;
                 ToolStripItemCollection crops = Item(p, "menucropModesToolStripMenuItem").DropDownItems;
                 Entry(aspects, "16:9").PerformClick();
                 Entry(crops, "2.35:1").PerformClick();
                 Assert.Equal("16:9", p.Player.AspectRatio);
-                Assert.Equal("2.35:1", p.Player.CropGeometry);
+                Assert.Equal("235:100", p.Player.CropGeometry);
                 ContextMenuStrip menu = Menu(p, "tabsControl_MenuVideoEvent", "menuvContextMenuStrip");
                 Assert.True(((ToolStripMenuItem)Entry(aspects, "16:9")).Checked);
                 Assert.True(((ToolStripMenuItem)Entry(crops, "2.35:1")).Checked);

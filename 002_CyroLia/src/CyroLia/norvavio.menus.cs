@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Net;
 using System.Windows.Forms;
 using VideoLan;
@@ -197,14 +198,31 @@ namespace CyroLia
         {
             ToolStripItem item = (ToolStripItem)sender;
             aspIndex = item.Owner.Items.IndexOf(item);
-            player.AspectRatio = aspIndex == 0 ? null : item.Text;
+            player.AspectRatio = aspIndex == 0 ? null : vlcRatio(item.Text);
         }
 
         private void cropModesClicked(object sender, EventArgs e)
         {
             ToolStripItem item = (ToolStripItem)sender;
             cropIndex = item.Owner.Items.IndexOf(item);
-            player.CropGeometry = cropIndex == 0 ? null : item.Text;
+            player.CropGeometry = cropIndex == 0 ? null : vlcRatio(item.Text);
+        }
+
+        /// <summary>
+        /// libVLC 3 reads whole numbers on each side of a ratio's colon: the menu's "2.21:1" is
+        /// handed on as "221:100".
+        /// </summary>
+        internal static string vlcRatio(string ratio)
+        {
+            string[] sides = ratio.Split(':');
+            decimal width = decimal.Parse(sides[0], CultureInfo.InvariantCulture);
+            decimal height = decimal.Parse(sides[1], CultureInfo.InvariantCulture);
+            while (width != decimal.Truncate(width) || height != decimal.Truncate(height))
+            {
+                width *= 10;
+                height *= 10;
+            }
+            return width.ToString("0") + ":" + height.ToString("0");
         }
 
         /// <summary>
