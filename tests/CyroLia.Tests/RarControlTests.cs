@@ -79,7 +79,10 @@ namespace CyroLia.Tests
             new Random(5).NextBytes(data);
             string folder = TestSupport.NewFolder();
             string one = Path.Combine(folder, "one.rar");
-            string[] set = { Path.Combine(folder, "movie.part1.rar"), Path.Combine(folder, "movie.part2.rar") };
+            // tmpfs lists the newest file first: the set, written part1 first, is listed part2 first.
+            string shm = Path.Combine("/dev/shm", Path.GetFileName(folder));
+            Directory.CreateDirectory(shm);
+            string[] set = { Path.Combine(shm, "movie.part1.rar"), Path.Combine(shm, "movie.part2.rar") };
             WriteStored(new[] { one }, "clip.avi", data);
             WriteStored(set, "clip.avi", data, 3000);
             var expected = new Dictionary<string, byte[]>
@@ -93,6 +96,8 @@ namespace CyroLia.Tests
                 control.NoExtractionEvent += delegate { raised++; };
                 control.OpenRarFile(Windows(opened));
                 Assert.Equal(1, raised);
+                // The set's volumes go in name order, whatever order the folder lists them in.
+                Assert.StartsWith((opened == one ? one : set[0]) + " :file-rar=", control.compressedFile);
                 // "first :file-rar=offset,length[,volume,offset,length]...": each pair is exactly the stored bytes.
                 string[] parts = control.compressedFile.Replace(" :file-rar=", ",").Replace(" , ", ",").Split(',');
                 Assert.Equal(opened == one ? 3 : 6, parts.Length);
@@ -103,6 +108,7 @@ namespace CyroLia.Tests
                     Assert.Equal(expected[parts[i]], volume.Skip(offset).Take(length).ToArray());
                 }
             }
+            Directory.Delete(shm, true);
         }
 
         [Fact]

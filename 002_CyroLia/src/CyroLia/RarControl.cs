@@ -70,6 +70,8 @@ namespace CyroLia
                     totalRarSize+=infos[i].Length;
                 }
             }
+            // The volumes in name order, whatever order the file system lists them in.
+            Array.Sort(infos, (a, b) => string.Compare(a.Name, b.Name, StringComparison.OrdinalIgnoreCase));
             unrar = new Unrar();
             unrar.ExtractionProgress +=new ExtractionProgressHandler(unrar_ExtractionProgress);
             unrar.Open(fileName, Unrar.OpenMode.Extract);
