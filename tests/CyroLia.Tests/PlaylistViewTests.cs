@@ -105,6 +105,13 @@ namespace CyroLia.Tests
                 CBarTests.Mouse(list.playlistGDI1, "MouseDown", 10, Row(1));
                 CBarTests.Mouse(list.playlistGDI1, "MouseUp", 10, Row(1));
                 Assert.Equal(2, drags);
+                // Nor is a press moved within its own row, or the plain click on another row after it.
+                CBarTests.Mouse(list.playlistGDI1, "MouseDown", 10, Row(0));
+                CBarTests.Mouse(list.playlistGDI1, "MouseMove", 12, Row(0) + 2);
+                CBarTests.Mouse(list.playlistGDI1, "MouseUp", 12, Row(0) + 2);
+                CBarTests.Mouse(list.playlistGDI1, "MouseDown", 10, Row(2));
+                CBarTests.Mouse(list.playlistGDI1, "MouseUp", 10, Row(2));
+                Assert.Equal(2, drags);
             }
         }
     }

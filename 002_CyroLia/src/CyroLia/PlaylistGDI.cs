@@ -365,8 +365,9 @@ namespace CyroLia
         private void PlaylistGDI_MouseDown(object sender, MouseEventArgs e)
         {
             // The press row is stored before selection changes. MouseMove compares every target
-            // against it to decide whether a drag is under way.
+            // against it to decide whether a drag is under way; a press starts with no target.
             fdIndex = currentIndex(e.Y);
+            tdIndex = -1;
             mouseSelect(e);
 
         }
@@ -409,7 +410,7 @@ namespace CyroLia
         {
             this.Cursor = Cursors.Default;
             // A drop event is raised only when the target row differs from the press row. tdIndex
-            // is not reset here, so it keeps its last value for handlers to read after the event.
+            // is not reset here, so handlers can read it after the event; the next press clears it.
             if (tdIndex != -1 && tdIndex != fdIndex)
             {
                 sendDragEvent();
