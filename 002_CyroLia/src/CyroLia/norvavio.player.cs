@@ -241,8 +241,8 @@ namespace CyroLia
             else if (e.NewState == VlcState.Error)
             {
                 // The message names the media VLC could not open; the list goes on with the next one.
-                // The screen draws the title beside a time only: a blank one stands for the time
-                // of the track before.
+                // The screen draws the title only beside a time text, so the time of the track
+                // before gives way to a blank one.
                 controlPanel.titleText = Marshal.PtrToStringAnsi(player.p_exception.psz_message);
                 controlPanel.playState = ControlPanel.ButtonState.STANDARD;
                 controlPanel.timePText = " ";
