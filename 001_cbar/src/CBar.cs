@@ -116,7 +116,9 @@ namespace cbar
     private void InitializeComponent()
     {
       System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(CBar));
+      this.components = new System.ComponentModel.Container();
       this.Timer1 = new System.Timers.Timer();
+      this.components.Add(this.Timer1);
       ((System.ComponentModel.ISupportInitialize)(this.Timer1)).BeginInit();
       //
       //Timer1
@@ -149,10 +151,10 @@ namespace cbar
     {
       int intColor = inColor.ToArgb();
       ColorARGB colorARGB;
-      colorARGB.bBlue = (byte)(intColor & 0xF);
-      colorARGB.bGreen = (byte)((intColor >> 2) & 0xF);
-      colorARGB.bRed = (byte)((intColor >> 2) & 0xF);
-      colorARGB.bAlpha = (byte)((intColor >> 2) & 0xF);
+      colorARGB.bBlue = (byte)(intColor & 0xFF);
+      colorARGB.bGreen = (byte)((intColor >> 8) & 0xFF);
+      colorARGB.bRed = (byte)((intColor >> 16) & 0xFF);
+      colorARGB.bAlpha = (byte)((intColor >> 24) & 0xFF);
       return colorARGB;
     }
 
@@ -176,23 +178,28 @@ namespace cbar
 
       if ((m_BarLayout == BarLayout.Horizontal))
       {
-        // The arrow and thumb bitmaps are reloaded from resources on every draw. Images assigned
-        // through LeftArrow or RightArrow are replaced by the next redraw.
-        m_imgLeftImage = (Bitmap)resources.GetObject("LeftArrow");
-        m_imgRightImage = (Bitmap)resources.GetObject("RightArrow");
+        // The arrows come from resources until LeftArrow or RightArrow assigns others, or until
+        // ScrollbarLayout clears them; the thumb is reloaded on every draw.
+        if (m_imgLeftImage == null)
+          m_imgLeftImage = (Bitmap)resources.GetObject("LeftArrow");
+        if (m_imgRightImage == null)
+          m_imgRightImage = (Bitmap)resources.GetObject("RightArrow");
         thumbImage = (Bitmap)resources.GetObject("thumb");
       }
       else
       {
         // In the vertical layout the "left" image holds the down arrow drawn at the bottom, and
         // the "right" image holds the up arrow drawn at the top.
-        m_imgLeftImage = (Bitmap)resources.GetObject("DownArrow");
-        m_imgRightImage = (Bitmap)resources.GetObject("UpArrow");
+        if (m_imgLeftImage == null)
+          m_imgLeftImage = (Bitmap)resources.GetObject("DownArrow");
+        if (m_imgRightImage == null)
+          m_imgRightImage = (Bitmap)resources.GetObject("UpArrow");
         thumbImage = (Bitmap)resources.GetObject("thumb");
       }
       try
       {
-        g.DrawRectangle(new Pen(m_cBorderColor), 0, 0, Width - 1, Height - 1);
+        using (Pen border = new Pen(m_cBorderColor))
+          g.DrawRectangle(border, 0, 0, Width - 1, Height - 1);
         if ((m_BarLayout == BarLayout.Horizontal))
         {
           g.DrawImage(m_imgLeftImage, 1F, 1F);
@@ -210,6 +217,7 @@ namespace cbar
       catch (System.Exception e)
       {
         System.Diagnostics.Debug.WriteLine(e.Message);
+        g.Dispose();
         return false;
       }
     }
@@ -226,6 +234,8 @@ namespace cbar
         //vertical
         if ((m_BarLayout == BarLayout.Vertical))
         {
+          rightBrush.Dispose();
+          leftBrush.Dispose();
           rightBrush = new LinearGradientBrush(this.ClientRectangle, m_cRightChannelBeginColor, m_cRightChannelEndColor, LinearGradientMode.Horizontal);
           leftBrush = new LinearGradientBrush(this.ClientRectangle, m_cLeftChannelBeginColor, m_cLeftChannelEndColor, LinearGradientMode.ForwardDiagonal);
         }
@@ -272,7 +282,8 @@ namespace cbar
         // order would hide the value part.
         g.FillRectangle(rightBrush, rightRect);
         g.FillRectangle(leftBrush, leftRect);
-        g.DrawRectangle(new Pen(Color.Gray), leftRect.X, leftRect.Y, leftRect.Width, leftRect.Height - 1);
+        using (Pen gray = new Pen(Color.Gray))
+          g.DrawRectangle(gray, leftRect.X, leftRect.Y, leftRect.Width, leftRect.Height - 1);
         g.Dispose();
         rightBrush.Dispose();
         leftBrush.Dispose();
@@ -309,6 +320,8 @@ namespace cbar
           g.DrawImage(thumbImage, 1, fPosition[0]);
         }
 
+        p.Dispose();
+        g.Dispose();
         return fPosition[0];
       }
       catch (System.Exception e)
@@ -340,6 +353,9 @@ namespace cbar
       set
       {
         m_BarLayout = value;
+        // The next draw loads the arrows of this layout.
+        m_imgLeftImage = null;
+        m_imgRightImage = null;
         // The two bitmap dimensions swap with the layout, and OnResize then forces the matching
         // control size.
         if ((m_BarLayout == BarLayout.Vertical))
@@ -581,6 +597,7 @@ namespace cbar
       }
 
       DrawTrack();
+      base.OnResize(e);
     }
 
     /// <summary>
