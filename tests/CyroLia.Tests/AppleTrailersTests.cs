@@ -125,6 +125,57 @@ namespace CyroLia.Tests
             }
         }
 
+        [Fact]
+        public void TheWallIsBuiltWhenTheFirstPosterFails()
+        {
+            // The feed's first poster is no image; the second cover still opens its trailer.
+            string folder = TestSupport.NewFolder();
+            string cache = Path.Combine(Application.StartupPath, "cache");
+            bool hadCache = Directory.Exists(cache);
+            Directory.CreateDirectory(cache);
+            foreach (string name in new string[] { "alpha", "beta" })
+                File.Copy(TestSupport.Data("clip.mkv"), Path.Combine(folder, name + ".mkv"));
+            File.WriteAllText(Path.Combine(folder, "alpha.png"), "no image");
+            using (Bitmap image = new Bitmap(60, 90))
+                image.Save(Path.Combine(folder, "beta.jpg"), ImageFormat.Jpeg);
+            HttpListener services = TestSupport.StartServices(folder);
+            Form form = new Form();
+            try
+            {
+                form.ClientSize = new Size(640, 400);
+                DXcovers covers = new DXcovers();
+                covers.Dock = DockStyle.Fill;
+                form.Controls.Add(covers);
+                bool finished = false;
+                covers.FinishedEvent += delegate { finished = true; };
+                form.StartPosition = FormStartPosition.Manual;
+                form.Location = new Point(0, 0);
+                form.Show();
+                covers.init();
+                Cursor.Position = form.PointToScreen(new Point(320, 200));
+                Assert.True(Pump(() => finished, 30000), "FinishedEvent");
+                Common3D c3d = new Common3D();
+                c3d.initW = c3d.width = covers.Width;
+                c3d.initH = c3d.height = covers.Height;
+                c3d.InitializeDevice(covers.Handle, covers.Width, covers.Height);
+                c3d.SetUpCamera();
+                Click(covers, ScreenPoint(c3d, new Vector3(0.45f, -0.94f, 0.0f)));
+                Assert.True(Pump(() => covers.getStreamURL() != null, 10000), "details");
+                Assert.Equal(Media + "beta.mkv", covers.getStreamURL());
+            }
+            finally
+            {
+                Cursor.Position = Point.Empty;
+                form.Dispose();
+                services.Stop();
+                File.Delete(Path.Combine(cache, "beta.jpg"));
+                File.Delete(Path.Combine(cache, "Fbeta.jpg"));
+                if (!hadCache)
+                    Directory.Delete(cache);
+                Directory.Delete(folder, true);
+            }
+        }
+
         static Point ScreenPoint(Common3D c3d, Vector3 world)
         {
             Vector3 p = Vector3.Project(world, c3d.device.Viewport, c3d.device.Transform.Projection, c3d.device.Transform.View, Matrix.Identity);

@@ -141,5 +141,41 @@ namespace CyroLia.Tests
             Assert.Equal(40372, new FileInfo(Path.Combine(target, "compressed", "jpg", "test.jpg")).Length);
             Assert.True(Directory.Exists(Path.Combine(target, "compressed", "Empty")));
         }
+
+        [Fact]
+        public void ExtractionStopsWhenTheDialogIsClosedAndTellsWhenItFails()
+        {
+            string folder = TestSupport.NewFolder(), target = TestSupport.NewFolder();
+            string archive = Path.Combine(folder, "compressed.rar");
+            File.Copy(TestSupport.Data("compressed.rar"), archive);
+            RarControl control = new RarControl();
+            int completed = 0, failed = 0;
+            control.ExtractionCompleteEvent += delegate { completed++; };
+            control.ErrorEvent += delegate { failed++; };
+
+            // The user closes the dialog at the first progress step: nothing more is extracted.
+            control.OpenRarFile(Windows(archive));
+            RarDialog dialog = Application.OpenForms.OfType<RarDialog>().Single();
+            dialog.textBox1.Text = Windows(target);
+            dialog.BeginInvoke((Action)dialog.Close);
+            dialog.extract.PerformClick();
+            Assert.Equal(0, completed + failed);
+            Assert.True(dialog.IsDisposed);
+            Assert.True(Directory.GetFiles(target, "*", SearchOption.AllDirectories).Length < 3);
+
+            // A file where a folder of the archive must go fails the extraction: the dialog is usable
+            // again and ErrorEvent tells.
+            target = TestSupport.NewFolder();
+            Directory.CreateDirectory(Path.Combine(target, "compressed"));
+            File.WriteAllText(Path.Combine(target, "compressed", "exe"), "");
+            control.OpenRarFile(Windows(archive));
+            dialog = Application.OpenForms.OfType<RarDialog>().Single();
+            dialog.textBox1.Text = Windows(target);
+            dialog.extract.PerformClick();
+            Assert.Equal(0, completed);
+            Assert.Equal(1, failed);
+            Assert.True(dialog.extract.Enabled && dialog.groupBox2.Enabled);
+            dialog.Close();
+        }
     }
 }

@@ -466,8 +466,8 @@ namespace CyroLia
             e.Graphics.DrawImage(volback, volumeBegin + 20, volBackRect.Y - backRect.Y, volumeEnd - volumeBegin - 40, volBackRect.Height);
             e.Graphics.DrawImage(volbback, volumeEnd - 20, volBackRect.Y - backRect.Y);
             vpDiff = volumeProgressRect.X - volBackRect.X;
-            // Clamped here because volumeProcentage is also set directly from mouse positions that
-            // can fall outside 0..1.
+            // Clamped here too, whatever set volumeProcentage; the mouse handlers already keep it
+            // at 1 or below before they report it.
             if (volumeProcentage > 1)
             {
                 volumeProcentage = 1;
@@ -703,7 +703,7 @@ namespace CyroLia
                 if (volumeBegin + vpDiff < e.X && volumeEnd + vpDiff > e.X && e.Button == MouseButtons.Left)
                 {
                     double buff = e.X - volumeBegin - vpDiff;
-                    volumeProcentage = buff / (volumeEnd - volumeBegin - vpDiff * 2);
+                    volumeProcentage = Math.Min(1, buff / (volumeEnd - volumeBegin - vpDiff * 2));
                     this.Invalidate();
                     if (VolumeChange != null)
                     {
@@ -964,7 +964,7 @@ namespace CyroLia
             else if (volumeBegin + vpDiff < e.X && volumeEnd + vpDiff > e.X && volumeProgressRect.Y - 5 - backRect.Y < e.Y && volumeProgressRect.Y + 5 - backRect.Y + volumeProgressRect.Height > e.Y)
             {
                 double buff = e.X - volumeBegin - vpDiff;
-                volumeProcentage = buff / (volumeEnd - volumeBegin - vpDiff * 2);
+                volumeProcentage = Math.Min(1, buff / (volumeEnd - volumeBegin - vpDiff * 2));
                 volumeBarDown = true;
                 this.Invalidate();
                 if (VolumeChange != null)

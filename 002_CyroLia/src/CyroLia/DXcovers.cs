@@ -193,15 +193,14 @@ namespace CyroLia
             DateTime end = DateTime.Now;
             Point endPos = MousePosition;
 
-            // The differences are cast to uint, so the test below passes only for differences of 0
-            // to 9 pixels in the positive direction.
-            uint s = (uint)(endPos.X - startPos.X);
-            uint t = (uint)(endPos.Y - startPos.Y);
+            // The test below passes for moves of under 10 pixels either way.
+            int s = Math.Abs(endPos.X - startPos.X);
+            int t = Math.Abs(endPos.Y - startPos.Y);
 
-            // A press and release counts as a click when the timestamps' Milliseconds parts differ
-            // by under 400, the pointer stays within that small window and the left button is
-            // used. Anything else is treated as a drag.
-            if (((end - start).Milliseconds < 400) && s < 10 && t < 10 && (e.Button == MouseButtons.Left))
+            // A press and release counts as a click when they are under 400 ms apart, the pointer
+            // stays within that small window and the left button is used. Anything else is treated
+            // as a drag.
+            if (((end - start).TotalMilliseconds < 400) && s < 10 && t < 10 && (e.Button == MouseButtons.Left))
             {
                 // A click toggles between browsing and showing details. The first click opens the
                 // info for the cover under the pointer, and the next click closes it.
@@ -477,6 +476,9 @@ namespace CyroLia
                     selecter = c3d.LoadTexture(trickBitmapTexture);
 
                     trickGraphics.Dispose();
+                    font.Dispose();
+                    trickBitmap.Dispose();
+                    trickBitmapTexture.Dispose();
                 }
         }
         public void writeInfo(String title, String prod, String date, String text, String genre, String rating, String director)
@@ -546,6 +548,9 @@ namespace CyroLia
                     infoText = c3d.LoadTexture(trickBitmap);
 
                     trickGraphics.Dispose();
+                    fontBig.Dispose();
+                    fontMedium.Dispose();
+                    fontDate.Dispose();
                 }
             
         }
@@ -713,9 +718,9 @@ namespace CyroLia
 
         private void drawCover(int index, Bitmap cover)
         {
-            // Index 0 is what triggers building the geometry and the texture array. Both must
-            // exist before any cover texture is stored.
-            if (index == 0)
+            // The first cover that loads builds the geometry and the texture array, whichever
+            // index it has. Both must exist before any cover texture is stored.
+            if (scenerytextures == null)
                 VertexDeclaration();
 
             scenerytextures[index] = c3d.LoadTexture(cover);
@@ -787,6 +792,7 @@ namespace CyroLia
                 Bitmap coverInfo = new Bitmap(this.texturePath[indexMovie]);
 
                 infoCover = c3d.LoadTexture(coverInfo);
+                coverInfo.Dispose();
         }
     }
 }

@@ -118,6 +118,7 @@ namespace CyroLia
                 Width - albumRect.X + backRect.X, albumRect.Height + 3);          
             e.Graphics.DrawString(albumText, albumFont, shadowBrush, rect, format);
             e.Graphics.DrawString(albumText, albumFont, albumBrush, rect2, format);
+            format.Dispose();
         }
 
         private void MusicInfoPanel_Resize(object sender, EventArgs e)

@@ -155,7 +155,7 @@ namespace CyroLia
                 this.equalizerToolStripMenuItem,
                 this.audioSettingsStripMenuItem,
                 this.audiofullscreenToolStripMenuItem});
-            this.contextMenuStrip.RenderMode = ToolStripRenderMode.Professional;
+            this.audioContextMenuStrip.RenderMode = ToolStripRenderMode.Professional;
             //video context menu
             this.videoContextMenuStrip.Items.AddRange(new ToolStripItem[] {
                 this.videoplaybackToolStripMenuItem,
@@ -571,15 +571,10 @@ namespace CyroLia
 
             //video
             this.videoAdjustToolStripMenuItem.Text = "Video Adjustments";
-            this.videoAdjustToolStripMenuItem.Click += new EventHandler(this.videoAdjustToolStripMenuItem_Click);
             this.scaleToFitToolStripMenuItem.Text = "Scale to fit";
-            this.scaleToFitToolStripMenuItem.Click += new EventHandler(this.scaleToFitToolStripMenuItem_Click);
             this.origSizeToolStripMenuItem.Text = "Original size";
-            this.origSizeToolStripMenuItem.Click += new EventHandler(this.origSizeToolStripMenuItem_Click);
             this.halfSizeToolStripMenuItem.Text = "Half size";
-            this.halfSizeToolStripMenuItem.Click += new EventHandler(this.halfSizeToolStripMenuItem_Click);
             this.doubleSizeToolStripMenuItem.Text = "Double size";
-            this.doubleSizeToolStripMenuItem.Click += new EventHandler(this.doubleSizeToolStripMenuItem_Click);
 
             this.menuaspectRatioToolStripMenuItem.Text = "Aspect ratio";
             this.menucropModesToolStripMenuItem.Text = "Crop modes";

@@ -564,7 +564,7 @@ namespace CyroLia
             this.playlistcontrol1.remove(this.playlistcontrol1.count - 1);
             searchFolder(((RarControl)sender).compressedFile);
             // A new timer is created on each call. After 10 ms it clears TopMost again, so the
-            // window is raised without staying on top.
+            // window is raised without staying on top, and is released.
             System.Windows.Forms.Timer tim = new System.Windows.Forms.Timer();
             tim.Interval = 10;
             tim.Tick += new EventHandler(top_Tick);
@@ -574,9 +574,10 @@ namespace CyroLia
 
         void top_Tick(object sender, EventArgs e)
         {
-            // This stops the timer that fired, so each TopMost pulse clears only once.
+            // This stops and releases the timer that fired, so each TopMost pulse clears only once.
             this.TopMost = false;
             ((System.Windows.Forms.Timer)sender).Stop();
+            ((System.Windows.Forms.Timer)sender).Dispose();
         }
 
         // Handle hotkeys globally

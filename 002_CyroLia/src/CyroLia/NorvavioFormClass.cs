@@ -359,7 +359,10 @@ public partial class NorvavioForm : Form
                     sf.LineAlignment = StringAlignment.Center;
                     Rectangle r = new Rectangle(2, 3, pic.Width, 16);
                     Bitmap bmp = new Bitmap(pic.Width, 16);
+                    Image previous = pic.Image;
                     pic.Image = bmp;
+                    if (previous != null)
+                        previous.Dispose();
                     Graphics g = Graphics.FromImage(pic.Image);
                     Font font = new Font("Arial Black", 8);
                     Rectangle r2 = r;
@@ -377,6 +380,7 @@ public partial class NorvavioForm : Form
                         g.DrawString(text, font, drawBrush, r, sf);
                     }
                     g.Dispose();
+                    font.Dispose();
                 }
                 }
                 catch

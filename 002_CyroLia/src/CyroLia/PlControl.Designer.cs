@@ -224,6 +224,16 @@ namespace CyroLia
                 shuffleState = ButtonState.STANDARD;
                 this.Invalidate();
             }
+            if (repeatState == ButtonState.ACTIVEHOVER)
+            {
+                repeatState = ButtonState.ACTIVE;
+                this.Invalidate();
+            }
+            if (shuffleState == ButtonState.ACTIVEHOVER)
+            {
+                shuffleState = ButtonState.ACTIVE;
+                this.Invalidate();
+            }
         }
         
         private void PlControl_MouseMove(Object sender, MouseEventArgs e)

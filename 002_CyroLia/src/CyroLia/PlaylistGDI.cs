@@ -205,6 +205,13 @@ namespace CyroLia
                     // When tdIndex is Count, it marks the end of the list.
                     g.FillRectangle(dragBrush, 0, (tdIndex - from) * rowHeight-1, this.Width, 2);
                 }
+                overBrush.Dispose();
+                playBrush.Dispose();
+                dragBrush.Dispose();
+                artist.Dispose();
+                time.Dispose();
+                imageAtt.Dispose();
+                f.Dispose();
             }
         }
 
@@ -390,7 +397,9 @@ namespace CyroLia
                     // Dragging within two rows of the top scrolls up by one item per mouse-move
                     // event, so the auto-scroll speed follows how often the mouse moves, not a
                     // timer.
-                    if (tdIndex < from + 2 && from > 0)
+                    // Above the list currentIndex gives -1 too, but so it does in the row below the
+                    // last item, where the list must not scroll up.
+                    if ((tdIndex < from + 2 && tdIndex != -1 || e.Y <= 0) && from > 0)
                     {
                         from--;
                         sendScrollEvent();

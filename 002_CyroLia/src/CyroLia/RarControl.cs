@@ -28,6 +28,7 @@ namespace CyroLia
             isready = false;
             dialog = new RarDialog();
             dialog.extract.Click+=new EventHandler(extract_Click);
+            dialog.FormClosed += new FormClosedEventHandler(dialog_FormClosed);
             this.fileName = fileName;
             FileInfo[] infos;
             long totalRarSize = 0;
@@ -137,6 +138,10 @@ namespace CyroLia
         {
             this.extract();
         }
+        private void dialog_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            dialog = null;
+        }
         private void unrar_ExtractionProgress(object sender, ExtractionProgressEventArgs e)
         {
             // Once the dialog is gone, closing the archive stops the extraction loop.
@@ -187,6 +192,8 @@ namespace CyroLia
                     }
                 }
                 unrar.Close();
+                // The dialog is closed here, not by the user, so the field keeps it for the lines below.
+                dialog.FormClosed -= new FormClosedEventHandler(dialog_FormClosed);
                 dialog.Close();
                 if (dialog.checkBox2.Checked)
                 {
@@ -200,6 +207,15 @@ namespace CyroLia
             }
             catch (Exception)
             {
+                unrar.Close();
+                // A dialog closed by the user has cancelled the extraction. Otherwise it failed: the
+                // dialog can be used again and ErrorEvent tells.
+                if (dialog == null)
+                    return;
+                dialog.groupBox2.Enabled = true;
+                dialog.extract.Enabled = true;
+                if (ErrorEvent != null)
+                    this.ErrorEvent(this, new EventArgs());
                 return;
             }
             
@@ -234,8 +250,11 @@ namespace CyroLia
             {
 
                 string tmpDir = Application.StartupPath + "\\extracted\\";
-                unrar.Close();
-                unrar.Dispose();
+                if (unrar != null)
+                {
+                    unrar.Close();
+                    unrar.Dispose();
+                }
                 DirectoryInfo dir = new DirectoryInfo(tmpDir);
                 if (dir.Exists)
                 {

@@ -103,6 +103,7 @@ namespace CyroLia
 			shadowRect = new Rectangle(statsRect.X - backRect.X, (statsRect.Y - backRect.Y) - 1, this.Width - (statsRect.X - backRect.X), statsRect.Height + 3);
 			e.Graphics.DrawString(statsText, statsFont, shadowBrush, rect, format);
 			e.Graphics.DrawString(statsText, statsFont, statsBrush, shadowRect, format);
+			format.Dispose();
 		}
 
 

@@ -161,7 +161,7 @@ namespace CyroLia
 			// The hue handle travels over the bar width minus its own width, so at 1.0 its right
 			// edge meets the bar's end.
 			e.Graphics.DrawImage(hueHandleImage, hueBarRect.X - backRect.X + (int)((hueBarRect.Width - hueHandleRect.Width) * hueProcentage), hueHandleRect.Y - backRect.Y, hueHandleRect.Width, hueHandleRect.Height);
-			e.Graphics.DrawImage(saturationHandleImage, saturationBarRect.X - backRect.X + (int)(saturationBarRect.Width * saturationProcentage), saturationHandleRect.Y - backRect.Y, saturationHandleRect.Width, saturationHandleRect.Height);
+			e.Graphics.DrawImage(saturationHandleImage, saturationBarRect.X - backRect.X + (int)((saturationBarRect.Width - saturationHandleRect.Width) * saturationProcentage), saturationHandleRect.Y - backRect.Y, saturationHandleRect.Width, saturationHandleRect.Height);
 			e.Graphics.DrawImage(contrastHandleImage, contrastHandleRect.X - backRect.X, contrastHandleRect.Y - backRect.Y, (int)(contrastBarRect.Width * contrastProcentage), contrastHandleRect.Height);
 
 			// Labels run to the control's right edge and are cut with an ellipsis if they do not
@@ -185,6 +185,7 @@ namespace CyroLia
 
 			textRect = new Rectangle(brightnessTextRect.X - backRect.X, brightnessTextRect.Y - backRect.Y - 1, Width - brightnessTextRect.X + backRect.X, brightnessTextRect.Height + 3);
 			e.Graphics.DrawString(brightnessString, textFont, textBrush, textRect, format);
+			format.Dispose();
 		}
 
 		/// <summary>
@@ -524,6 +525,11 @@ namespace CyroLia
             if(disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if(disposing)
+            {
+                textBrush.Dispose();
+                textFont.Dispose();
             }
             base.Dispose(disposing);
         }

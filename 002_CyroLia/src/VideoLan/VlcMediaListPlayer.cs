@@ -71,7 +71,7 @@ namespace VideoLan
 
 
             //instance is now invalid
-            p_media_player = IntPtr.Zero;
+            p_ml_player = IntPtr.Zero;
         }
         #region wrapper
 

@@ -26,34 +26,37 @@ namespace CyroLia.musicmanager {
         /// </summary>
         private tracksRow tr;
 
-        public void setData(string fileName, string title, string time)
+        public bool setData(string fileName, string title, string time)
         {
             // Sets the same 255-character limit that InitClass gives FileName.
             tracks.FileNameColumn.MaxLength = 255;
             // Adding throws when FileName repeats an existing one (Constraint2) or when a value is
-            // longer than its column's MaxLength. The empty catch drops that row, so the caller
-            // cannot tell whether the track was stored.
+            // longer than its column's MaxLength. That row is dropped and false tells the caller.
             try
             {
-                tracks.AddtracksRow(fileName, "", "", title, time, "", "");
+                tracks.AddtracksRow(fileName, "", "", title, "", time, "");
+                return true;
             }
             catch (Exception)
             {
+                return false;
             }
         }
 
-        public void setData(string fileName, string title, string artist, string album, string time, string trackNumber,string genre)
+        public bool setData(string fileName, string title, string artist, string album, string time, string trackNumber,string genre)
         {
             tracks.FileNameColumn.MaxLength = 255;
             // The same rule as the shorter overload applies. A repeated FileName makes the add
             // throw, and so does an artist, album, title or genre over 50 characters, a track
-            // number over 10, or a time over 15. The track is then dropped without notice.
+            // number over 10, or a time over 15. The track is then dropped and false is returned.
             try
             {
                 tracks.AddtracksRow(fileName, artist, album, title, trackNumber, time, genre);
+                return true;
             }
             catch (Exception)
             {
+                return false;
             }
         }
 
@@ -84,7 +87,7 @@ namespace CyroLia.musicmanager {
         public string getTrackTitle(int i)
         {
             tr = tracks.FindByID(i);
-            return tr.FileName;
+            return tr.Track_title;
         }
 
         public void maxLength()
