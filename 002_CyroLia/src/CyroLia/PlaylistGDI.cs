@@ -399,7 +399,7 @@ namespace CyroLia
                     // timer.
                     // Above the list currentIndex gives -1 too, but so it does in the row below the
                     // last item, where the list must not scroll up.
-                    if ((tdIndex < from + 2 && tdIndex != -1 || e.Y <= 0) && from > 0)
+                    if (((tdIndex < from + 2 && tdIndex != -1) || e.Y <= 0) && from > 0)
                     {
                         from--;
                         sendScrollEvent();
