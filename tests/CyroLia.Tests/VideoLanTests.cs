@@ -157,10 +157,11 @@ namespace CyroLia.Tests
             Assert.Equal(new[] { "Opening", "Ending" }, player.ChapterNames);
             player.Chapter = 1;
             Assert.True(Pump(() => player.Chapter == 1));
-            // The paused player shows the new time once it plays on.
+            // The paused player shows the new time once it plays on; the time
+            // it paused at may still be reported first.
             long paused = player.Time;
             player.Pause();
-            Assert.True(Pump(() => player.Time != paused));
+            Assert.True(Pump(() => player.Time > paused + 100));
             Assert.InRange(player.Time, 900, 2100);
         }
 
