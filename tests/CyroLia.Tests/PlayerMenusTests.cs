@@ -267,14 +267,14 @@ namespace CyroLia.Tests
                 Assert.Equal(-300000, p.Player.AudioDelay);
 
                 // J19: the clip's two chapters; a click on the second jumps there, which the
-                // paused player shows once it plays on.
+                // paused player shows once it plays on (the time it paused at may come first).
                 menu = Menu(p, "tabsControl_MenuChaptersEvent", "chaptersContextMenuStrip");
                 Assert.Equal(new[] { "Opening", "Ending" }, menu.Items.Cast<ToolStripItem>().Select(item => item.Text));
                 menu.Items[1].PerformClick();
                 menu.Close();
                 long paused = p.Player.Time;
                 p.Click("controlPanel_PlayEvent");
-                Assert.True(PlayerSupport.WaitFor(() => p.Player.Time != paused));
+                Assert.True(PlayerSupport.WaitFor(() => p.Player.Time > paused + 100));
                 Assert.InRange(p.Player.Time, 900, 2100);
             }
         }
