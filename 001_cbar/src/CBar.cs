@@ -15,7 +15,7 @@ namespace cbar
     {
       if (disposing)
       {
-        if ((components != null))
+        if (components != null)
         {
           components.Dispose();
         }
@@ -37,7 +37,7 @@ namespace cbar
     }
 
     //draw colors of normal
-    private struct ColorARGB // `1 byte allocated for each color.
+    private struct ColorARGB // 1 byte allocated for each color.
     {
       public byte bAlpha;
       public byte bRed;
@@ -82,7 +82,7 @@ namespace cbar
     private float m_fThumbLeft = 26.0F;
     private bool m_bMouseOnThumb;
     private bool m_bMouseDown;
-    private bool m_bArrowClicked;
+    private bool m_bDecreasing;
     private BarLayout m_BarLayout = BarLayout.Horizontal;
     private Size m_sBitmapSize;
 
@@ -91,6 +91,7 @@ namespace cbar
 
 
     private IContainer components;
+    private System.Timers.Timer Timer1;
 
     public CBar()
     {
@@ -98,7 +99,7 @@ namespace cbar
 
       m_nValue = m_nRealValue - m_nMinValue;
       // LargeChange defaults to a tenth of the range, which is (100 - 0) / 10 = 10.
-      m_nLargeChange = (long)Math.Round((m_nMaxValue - m_nMinValue) / (double)10);
+      m_nLargeChange = (long)Math.Round((m_nMaxValue - m_nMinValue) / 10.0);
       m_sBitmapSize = new Size(BitmapWidth, BitmapHeight);
 
       InitializeComponent();
@@ -125,23 +126,24 @@ namespace cbar
       //
       this.Timer1.Interval = 70;
       this.Timer1.SynchronizingObject = this;
+      this.Timer1.Elapsed += new System.Timers.ElapsedEventHandler(this.Timer1_Elapsed);
       //
       //MyBase
       //
       this.AccessibleDescription = resources.GetString("$this.AccessibleDescription");
       this.AccessibleName = resources.GetString("$this.AccessibleName");
       this.AutoScroll = (bool)(resources.GetObject("$this.AutoScroll") ?? false);
-      this.AutoScrollMargin = (System.Drawing.Size)(resources.GetObject("$this.AutoScrollMargin") ?? System.Activator.CreateInstance(typeof(System.Drawing.Size)));
-      this.AutoScrollMinSize = (System.Drawing.Size)(resources.GetObject("$this.AutoScrollMinSize") ?? System.Activator.CreateInstance(typeof(System.Drawing.Size)));
+      this.AutoScrollMargin = (System.Drawing.Size)(resources.GetObject("$this.AutoScrollMargin") ?? System.Drawing.Size.Empty);
+      this.AutoScrollMinSize = (System.Drawing.Size)(resources.GetObject("$this.AutoScrollMinSize") ?? System.Drawing.Size.Empty);
       this.BackgroundImage = (System.Drawing.Image)resources.GetObject("$this.BackgroundImage");
       this.Cursor = Cursors.Hand;
       this.Enabled = (bool)(resources.GetObject("$this.Enabled") ?? false);
       this.Font = (System.Drawing.Font)resources.GetObject("$this.Font");
       this.ImeMode = (System.Windows.Forms.ImeMode)(resources.GetObject("$this.ImeMode") ?? 0);
-      this.Location = (System.Drawing.Point)(resources.GetObject("$this.Location") ?? System.Activator.CreateInstance(typeof(System.Drawing.Point)));
+      this.Location = (System.Drawing.Point)(resources.GetObject("$this.Location") ?? System.Drawing.Point.Empty);
       this.Name = "CBar";
       this.RightToLeft = (System.Windows.Forms.RightToLeft)(resources.GetObject("$this.RightToLeft") ?? 0);
-      this.Size = (System.Drawing.Size)(resources.GetObject("$this.Size") ?? System.Activator.CreateInstance(typeof(System.Drawing.Size)));
+      this.Size = (System.Drawing.Size)(resources.GetObject("$this.Size") ?? System.Drawing.Size.Empty);
       ((System.ComponentModel.ISupportInitialize)(this.Timer1)).EndInit();
 
     }
@@ -161,9 +163,9 @@ namespace cbar
     //get value of thumb position
     private float CalValue()
     {
-      if ((m_BarLayout == BarLayout.Horizontal))
+      if (m_BarLayout == BarLayout.Horizontal)
         return (float)(BitmapWidth + 1d + ((Width - BitmapWidth * 3 - 2) * m_nValue) / (double)(m_nMaxValue - m_nMinValue));
-      else if ((m_BarLayout == BarLayout.Vertical))
+      else if (m_BarLayout == BarLayout.Vertical)
         return (float)(Height - (2 * BitmapHeight + 2d + ((Height - BitmapHeight * 3 + 2) * m_nValue) / (double)(m_nMaxValue - m_nMinValue)));
       else
         return 0;
@@ -176,7 +178,7 @@ namespace cbar
       System.Drawing.Graphics g = this.CreateGraphics();
       System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(CBar));
 
-      if ((m_BarLayout == BarLayout.Horizontal))
+      if (m_BarLayout == BarLayout.Horizontal)
       {
         // The arrows come from resources until LeftArrow or RightArrow assigns others, or until
         // ScrollbarLayout clears them; the thumb is reloaded on every draw.
@@ -200,12 +202,12 @@ namespace cbar
       {
         using (Pen border = new Pen(m_cBorderColor))
           g.DrawRectangle(border, 0, 0, Width - 1, Height - 1);
-        if ((m_BarLayout == BarLayout.Horizontal))
+        if (m_BarLayout == BarLayout.Horizontal)
         {
           g.DrawImage(m_imgLeftImage, 1F, 1F);
           g.DrawImage(m_imgRightImage, Width - BitmapWidth - 1, 1F);
         }
-        else if ((m_BarLayout == BarLayout.Vertical))
+        else if (m_BarLayout == BarLayout.Vertical)
         {
           g.DrawImage(m_imgLeftImage, 1F, Height - BitmapHeight - 1);
           g.DrawImage(m_imgRightImage, 1F, 1F);
@@ -232,7 +234,7 @@ namespace cbar
         LinearGradientBrush leftBrush = new LinearGradientBrush(this.ClientRectangle, m_cLeftChannelBeginColor, m_cLeftChannelEndColor, LinearGradientMode.BackwardDiagonal);
 
         //vertical
-        if ((m_BarLayout == BarLayout.Vertical))
+        if (m_BarLayout == BarLayout.Vertical)
         {
           rightBrush.Dispose();
           leftBrush.Dispose();
@@ -242,32 +244,32 @@ namespace cbar
 
         Graphics g = this.CreateGraphics();
         RectangleF leftRect;
-        if ((m_BarLayout == BarLayout.Horizontal))
+        if (m_BarLayout == BarLayout.Horizontal)
           leftRect = new RectangleF(BitmapWidth + 1, 2F, 0, BitmapHeight - 2);
         else
           leftRect = new RectangleF(2F, Height - BitmapHeight - 1, BitmapWidth - 2, 0);
 
-        if ((m_BarLayout == BarLayout.Horizontal))
+        if (m_BarLayout == BarLayout.Horizontal)
         {
           // The filled part runs from just after the left arrow to half a bitmap height past the
           // thumb's left edge. CalValue 87.5 gives 87.5 - 25 + 6 = 68.5. A zero or negative width
           // is raised to 6 so something is always drawn.
-          leftRect.Width = (float)(CalValue() - BitmapWidth + BitmapHeight / (double)2);
-          if ((leftRect.Width <= 0))
-            leftRect.Width = (float)(BitmapHeight / (double)2);
+          leftRect.Width = (float)(CalValue() - BitmapWidth + BitmapHeight / 2.0);
+          if (leftRect.Width <= 0)
+            leftRect.Width = (float)(BitmapHeight / 2.0);
         }
         else
         {
           // Vertically the filled part runs from below the thumb down to the bottom arrow.
           leftRect.Height = Height - (CalValue() + 2 * BitmapHeight);
-          if ((leftRect.Height <= 0))
-            leftRect.Height = (float)(BitmapWidth / (double)2);
+          if (leftRect.Height <= 0)
+            leftRect.Height = (float)(BitmapWidth / 2.0);
 
           leftRect.Y = CalValue() + BitmapHeight;
         }
 
         RectangleF rightRect;
-        if ((m_BarLayout == BarLayout.Horizontal))
+        if (m_BarLayout == BarLayout.Horizontal)
         {
           int w = Width - (BitmapWidth * 2) - 2;
           rightRect = new RectangleF(BitmapWidth + 1, 1F, w, BitmapHeight);
@@ -302,27 +304,15 @@ namespace cbar
       try
       {
         Graphics g = this.CreateGraphics();
-        Pen p = new Pen(Color.Gray, 1);
+        float fPosition = CalValue();
 
-        float[] fPosition = new float[3];
-        fPosition[0] = CalValue();
-
-        if ((m_BarLayout == BarLayout.Horizontal))
-        {
-          fPosition[1] = (float)(fPosition[0] + BitmapHeight / (double)2);
-          fPosition[2] = (float)(fPosition[1] + ((BitmapWidth - BitmapHeight) / (double)2));
-          g.DrawImage(thumbImage, fPosition[0], 1);
-        }
+        if (m_BarLayout == BarLayout.Horizontal)
+          g.DrawImage(thumbImage, fPosition, 1);
         else
-        {
-          fPosition[1] = (float)(fPosition[0] + (BitmapWidth) / (double)2);
-          fPosition[2] = (float)(fPosition[1] + ((BitmapHeight - BitmapWidth) / (double)2));
-          g.DrawImage(thumbImage, 1, fPosition[0]);
-        }
+          g.DrawImage(thumbImage, 1, fPosition);
 
-        p.Dispose();
         g.Dispose();
-        return fPosition[0];
+        return fPosition;
       }
       catch (System.Exception e)
       {
@@ -333,13 +323,13 @@ namespace cbar
     }
 
     //draw scrollbar
-    private void DrawTrack(bool IsMouaseOnThumb = false)
+    private void DrawTrack(bool IsMouseOnThumb = false)
     {
       // The order matters because the thumb must be drawn last, on top of the channels. Its
       // position is saved for the mouse hit tests.
       DrawTrackBackground();
       DrawTrackChannels();
-      m_fThumbLeft = DrawThumb(IsMouaseOnThumb);
+      m_fThumbLeft = DrawThumb(IsMouseOnThumb);
     }
 
     //properties browser
@@ -358,20 +348,19 @@ namespace cbar
         m_imgRightImage = null;
         // The two bitmap dimensions swap with the layout, and OnResize then forces the matching
         // control size.
-        if ((m_BarLayout == BarLayout.Vertical))
+        if (m_BarLayout == BarLayout.Vertical)
         {
           BitmapHeight = 25;
           BitmapWidth = 12;
         }
 
-        else if ((m_BarLayout == BarLayout.Horizontal))
+        else if (m_BarLayout == BarLayout.Horizontal)
         {
           BitmapHeight = 12;
           BitmapWidth = 25;
         }
 
-        EventArgs e = new EventArgs();
-        OnResize(e);
+        OnResize(EventArgs.Empty);
       }
     }
 
@@ -580,19 +569,19 @@ namespace cbar
     {
       // Horizontal height is fixed at BitmapHeight + 2 = 14 and width is at least 78. Setting
       // Height or Width here re-enters OnResize, and the second pass finds the size already valid.
-      if ((m_BarLayout == BarLayout.Horizontal))
+      if (m_BarLayout == BarLayout.Horizontal)
       {
-        if ((Height != (BitmapHeight + 2)))
+        if (Height != (BitmapHeight + 2))
           Height = BitmapHeight + 2;
-        if ((Width <= (BitmapWidth * 3 + 3)))
+        if (Width <= (BitmapWidth * 3 + 3))
           Width = (BitmapWidth * 3 + 3);
       }
-      else if ((m_BarLayout == BarLayout.Vertical))
+      else if (m_BarLayout == BarLayout.Vertical)
       {
         // Vertical height is at least 75 and width is fixed at 14.
-        if ((Height <= (BitmapHeight * 3)))
+        if (Height <= (BitmapHeight * 3))
           Height = BitmapHeight * 3;
-        if ((Width != (BitmapWidth + 2)))
+        if (Width != (BitmapWidth + 2))
           Width = BitmapWidth + 2;
       }
 
@@ -610,39 +599,39 @@ namespace cbar
 
     protected override void OnMouseMove(MouseEventArgs e)
     {
-      if ((m_BarLayout == BarLayout.Horizontal))
+      if (m_BarLayout == BarLayout.Horizontal)
       {
         // The thumb is dragged only while the pointer stays over it. m_fThumbLeft is refreshed on
         // each redraw, so the hit area follows the thumb.
-        if (e.X > m_fThumbLeft & e.X < m_fThumbLeft + BitmapWidth)
+        if (e.X > m_fThumbLeft && e.X < m_fThumbLeft + BitmapWidth)
         {
-          if ((!m_bMouseDown))
+          if (!m_bMouseDown)
           {
             m_bMouseOnThumb = true;
             m_fThumbLeft = DrawThumb(true);
           }
           else
           {
-            if (e.X > (1.5 * BitmapWidth) & e.X < Width - 1.5 * BitmapWidth)
+            if (e.X > (1.5 * BitmapWidth) && e.X < Width - 1.5 * BitmapWidth)
             {
               // Dragging changes only m_nValue. Value still returns the old m_nRealValue until
               // OnMouseUp copies it across. For example, Width 200 and X 100 give floor(62.5 * 100
               // / 123) = 50.
-              m_nValue = (long)Math.Round(Math.Floor((e.X - (1.5 * BitmapWidth)) * (m_nMaxValue - m_nMinValue) / (double)(Width - 3 * BitmapWidth - 2)));
+              m_nValue = (long)Math.Floor((e.X - 1.5 * BitmapWidth) * (m_nMaxValue - m_nMinValue) / (Width - 3 * BitmapWidth - 2));
               DrawTrack(true);
             }
           }
         }
         else
         {
-          if ((m_bMouseOnThumb))
+          if (m_bMouseOnThumb)
           {
             m_bMouseOnThumb = false;
             m_fThumbLeft = DrawThumb();
           }
         }
         // The pointer shows an arrow over the arrow buttons and a hand over the track.
-        if (e.X < BitmapWidth | e.X > Width - BitmapWidth)
+        if (e.X < BitmapWidth || e.X > Width - BitmapWidth)
           Cursor = Cursors.Arrow;
         else
         {
@@ -651,18 +640,18 @@ namespace cbar
       }
       else
       {
-        if (e.Y > m_fThumbLeft & e.Y < m_fThumbLeft + BitmapHeight)
+        if (e.Y > m_fThumbLeft && e.Y < m_fThumbLeft + BitmapHeight)
         {
-          if ((!m_bMouseDown))
+          if (!m_bMouseDown)
           {
             m_bMouseOnThumb = true;
             m_fThumbLeft = DrawThumb(true);
           }
           else
           {
-            if (e.Y > (1.5 * BitmapHeight) & e.Y < Height - 1.5 * BitmapHeight)
+            if (e.Y > (1.5 * BitmapHeight) && e.Y < Height - 1.5 * BitmapHeight)
             {
-              m_nValue = (long)(Math.Round(Math.Floor((e.Y - 1.5 * BitmapHeight) * (m_nMaxValue - m_nMinValue) / ((Height - 3 * BitmapHeight - 2)))));
+              m_nValue = (long)Math.Floor((e.Y - 1.5 * BitmapHeight) * (m_nMaxValue - m_nMinValue) / (Height - 3 * BitmapHeight - 2));
               // The vertical bar is inverted, so the top end is MaxValue and the bottom end is
               // MinValue.
               m_nValue = (m_nMaxValue - m_nMinValue) - m_nValue;
@@ -673,13 +662,13 @@ namespace cbar
 
         else
         {
-          if ((m_bMouseOnThumb))
+          if (m_bMouseOnThumb)
           {
             m_bMouseOnThumb = false;
             m_fThumbLeft = DrawThumb();
           }
         }
-        if (e.Y < BitmapHeight | e.Y > Height - BitmapHeight)
+        if (e.Y < BitmapHeight || e.Y > Height - BitmapHeight)
           Cursor = Cursors.Arrow;
         else
         {
@@ -698,15 +687,15 @@ namespace cbar
 
     protected override void OnMouseDown(MouseEventArgs e)
     {
-      if ((m_BarLayout == BarLayout.Horizontal))
+      if (m_BarLayout == BarLayout.Horizontal)
       {
         // Inside the track, pressing on the thumb starts a drag only with the left button.
         // Pressing anywhere else jumps the thumb to the click.
-        if ((e.X > BitmapWidth & e.X < (Width - BitmapWidth)))
+        if (e.X > BitmapWidth && e.X < (Width - BitmapWidth))
         {
           if (m_bMouseOnThumb)
           {
-            if ((e.Button == MouseButtons.Left))
+            if (e.Button == MouseButtons.Left)
               m_bMouseDown = true;
             else
             {
@@ -715,14 +704,14 @@ namespace cbar
           }
           else
           {
-            if (e.X > BitmapWidth * 1.5 + 1 & e.X < Width - BitmapWidth * 1.5 - 1)
-              m_nValue = (long)Math.Round(((e.X - BitmapWidth * 1.5 - 1) * ((m_nMaxValue - m_nMinValue)) / (Width - BitmapWidth * 3 - 2)));
-            else if ((e.X < BitmapWidth * 1.5+1))
+            if (e.X > BitmapWidth * 1.5 + 1 && e.X < Width - BitmapWidth * 1.5 - 1)
+              m_nValue = (long)Math.Round((e.X - BitmapWidth * 1.5 - 1) * (m_nMaxValue - m_nMinValue) / (Width - BitmapWidth * 3 - 2));
+            else if (e.X < BitmapWidth * 1.5+1)
             {
               // Clicks within half an arrow width of either end snap to the nearest limit.
               m_nValue = 0;
             }
-            else if ((e.X > Width - (BitmapWidth * 1.5 + 1)))
+            else if (e.X > Width - (BitmapWidth * 1.5 + 1))
             {
               m_nValue = m_nMaxValue - m_nMinValue;
             }
@@ -732,20 +721,18 @@ namespace cbar
         }
         else
         {
-          if ((e.X < BitmapWidth + 1))
+          if (e.X < BitmapWidth + 1)
           {
-            // m_bArrowClicked true means the repeat timer decrements, and false means it
-            // increments.
-            m_bArrowClicked = true;
+            m_bDecreasing = true;
             m_nValue = m_nValue - m_nLargeChange;
-            if ((m_nValue < 0))
+            if (m_nValue < 0)
               m_nValue = 0;
           }
-          else if ((e.X > Width - BitmapWidth))
+          else if (e.X > Width - BitmapWidth)
           {
-            m_bArrowClicked = false;
+            m_bDecreasing = false;
             m_nValue = m_nValue + m_nLargeChange;
-            if ((m_nValue > (m_nMaxValue - m_nMinValue)))
+            if (m_nValue > (m_nMaxValue - m_nMinValue))
               m_nValue = (m_nMaxValue - m_nMinValue);
           }
 
@@ -759,11 +746,11 @@ namespace cbar
       }
       else
       {
-        if (e.Y > BitmapHeight & e.Y < (Height - BitmapHeight))
+        if (e.Y > BitmapHeight && e.Y < (Height - BitmapHeight))
         {
-          if ((m_bMouseOnThumb))
+          if (m_bMouseOnThumb)
           {
-            if ((e.Button == MouseButtons.Left))
+            if (e.Button == MouseButtons.Left)
               m_bMouseDown = true;
             else
             {
@@ -772,13 +759,13 @@ namespace cbar
           }
           else
           {
-            if (e.Y > BitmapHeight * 1.5 + 1 & e.Y < Height - BitmapHeight * 1.5 - 1)
-              m_nValue = (long)Math.Round(((Height - (e.Y + BitmapHeight * 1.5 - 1)) * ((m_nMaxValue - m_nMinValue)) / (Height - BitmapHeight * 3 + 2)));
-            else if ((e.Y < (BitmapHeight * 1.5 + 1)))
+            if (e.Y > BitmapHeight * 1.5 + 1 && e.Y < Height - BitmapHeight * 1.5 - 1)
+              m_nValue = (long)Math.Round((Height - (e.Y + BitmapHeight * 1.5 - 1)) * (m_nMaxValue - m_nMinValue) / (Height - BitmapHeight * 3 + 2));
+            else if (e.Y < (BitmapHeight * 1.5 + 1))
             {
               m_nValue = m_nMaxValue - m_nMinValue;
             }
-            else if ((e.Y > Height - (BitmapHeight * 1.5 + 1)))
+            else if (e.Y > Height - (BitmapHeight * 1.5 + 1))
             {
               m_nValue = 0;
             }
@@ -788,20 +775,20 @@ namespace cbar
         }
         else
         {
-          if ((e.Y < BitmapHeight + 1))
+          if (e.Y < BitmapHeight + 1)
           {
             // On the vertical bar the top arrow raises the value, which matches the inverted
             // track.
-            m_bArrowClicked = false;
+            m_bDecreasing = false;
             m_nValue = m_nValue + m_nLargeChange;
-            if ((m_nValue > (m_nMaxValue - m_nMinValue)))
+            if (m_nValue > (m_nMaxValue - m_nMinValue))
               m_nValue = (m_nMaxValue - m_nMinValue);
           }
-          else if ((e.Y > Height - BitmapHeight))
+          else if (e.Y > Height - BitmapHeight)
           {
-            m_bArrowClicked = true;
+            m_bDecreasing = true;
             m_nValue = m_nValue - m_nLargeChange;
-            if ((m_nValue < 0))
+            if (m_nValue < 0)
               m_nValue = 0;
           }
 
@@ -834,47 +821,24 @@ namespace cbar
     {
       // The repeat step is a fifth of LargeChange, rounded up and at least 1. LargeChange 10 gives
       // 2, and LargeChange 3 gives 1.
-      long nIncrNumber = (long)Math.Round(Math.Ceiling(m_nLargeChange / (double)5));
-      if ((nIncrNumber < 1))
+      long nIncrNumber = (long)Math.Ceiling(m_nLargeChange / 5.0);
+      if (nIncrNumber < 1)
         nIncrNumber = 1;
-      if ((m_bArrowClicked))
+      if (m_bDecreasing)
       {
         m_nValue = m_nValue - nIncrNumber;
-        if ((m_nValue < 0))
+        if (m_nValue < 0)
           m_nValue = 0;
       }
       else
       {
         m_nValue = m_nValue + nIncrNumber;
-        if ((m_nValue > (m_nMaxValue - m_nMinValue)))
+        if (m_nValue > (m_nMaxValue - m_nMinValue))
           m_nValue = (m_nMaxValue - m_nMinValue);
       }
 
       m_nRealValue = m_nValue + m_nMinValue;
       DrawTrack();
-    }
-    private System.Timers.Timer _Timer1;
-    internal virtual System.Timers.Timer Timer1
-    {
-      get
-      {
-        return _Timer1;
-      }
-      // The handler is moved from the old timer to the new one, so only the current timer drives
-      // Timer1_Elapsed.
-      [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-      set
-      {
-        if (_Timer1 != null)
-        {
-          _Timer1.Elapsed -= Timer1_Elapsed;
-        }
-        _Timer1 = value;
-        if (_Timer1 != null)
-        {
-          _Timer1.Elapsed += Timer1_Elapsed;
-        }
-      }
     }
 
     /// <summary>
