@@ -177,7 +177,7 @@ namespace CyroLia
         internal string timeRText = "";
         internal string timePText = "";
         internal string titleText = "";
-        StringFormat sf2 = new StringFormat();
+        StringFormat titleFormat = new StringFormat();
         internal Font timePFont;
         internal Font timeRFont;
         internal Font titleFont;
@@ -222,8 +222,8 @@ namespace CyroLia
             // Opaque with user paint means no background erase. OnPaint must cover the whole
             // client area, which the stretched back image at Width + 1 does.
             this.SetStyle(ControlStyles.UserPaint | ControlStyles.Opaque | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
-            sf2.Trimming = StringTrimming.EllipsisCharacter;
-            sf2.Alignment = StringAlignment.Near;
+            titleFormat.Trimming = StringTrimming.EllipsisCharacter;
+            titleFormat.Alignment = StringAlignment.Near;
         }
 
         // Methods and functions
@@ -438,17 +438,17 @@ namespace CyroLia
             }
             // Free width between the skip-forward button and the settings button, with 8 px
             // padding on each side. It decides how the volume bar is laid out.
-            seekbarL = (this.Width - rightEdge + settingsRect.X - skipFRect.Width - (skipFRect.X + centerdiff) - 16);
+            volumeSpace = this.Width - rightEdge + settingsRect.X - skipFRect.Width - (skipFRect.X + centerdiff) - 16;
             volumeBegin = skipFRect.Width + skipFRect.X + centerdiff + 8;
             volumeEnd = this.Width - rightEdge + settingsRect.X - 8;
             // When there is room for the skinned volume bar, the surplus is split evenly on both
             // sides. If that margin exceeds 18 px, the bar is drawn at its skinned right-anchored
             // place together with the volume icon. Otherwise it is stretched into the gap, inset
             // by the margin. With no surplus, the bar fills the whole gap between the buttons.
-            if (seekbarL > volBackRect.Width)
+            if (volumeSpace > volBackRect.Width)
             {
-                int a = (seekbarL - volBackRect.Width) / 2;
-                if (a > 18)
+                int margin = (volumeSpace - volBackRect.Width) / 2;
+                if (margin > 18)
                 {
                     volumeBegin = this.Width - rightEdge + volBackRect.X;
                     volumeEnd = this.Width - rightEdge + volBackRect.X + volBackRect.Width;
@@ -456,8 +456,8 @@ namespace CyroLia
                 }
                 else
                 {
-                    volumeBegin = skipFRect.Width + skipFRect.X + centerdiff + 8 + a;
-                    volumeEnd = this.Width - rightEdge + settingsRect.X - 8 - a;
+                    volumeBegin = skipFRect.Width + skipFRect.X + centerdiff + 8 + margin;
+                    volumeEnd = this.Width - rightEdge + settingsRect.X - 8 - margin;
                 }
             }
             // Three-slice drawing: fixed 20 px end caps and a middle stretched to the remaining
@@ -506,8 +506,8 @@ namespace CyroLia
             seekBarBegin = seekBackRect.X - backRect.X;
             seekBarEnd = this.Width - rightEdge + seekBackRect.X + seekBackRect.Width;
             e.Graphics.DrawImage(seekLBack, seekBarBegin, seekBackRect.Y - backRect.Y);
-            e.Graphics.DrawImage(seekBack, seekBarBegin + 20, seekBackRect.Y - +backRect.Y, seekBarEnd - seekBarBegin - 39, seekBackRect.Height);
-            e.Graphics.DrawImage(seekRBack, seekBarEnd - 20, seekBackRect.Y - +backRect.Y);
+            e.Graphics.DrawImage(seekBack, seekBarBegin + 20, seekBackRect.Y - backRect.Y, seekBarEnd - seekBarBegin - 39, seekBackRect.Height);
+            e.Graphics.DrawImage(seekRBack, seekBarEnd - 20, seekBackRect.Y - backRect.Y);
             progDiff = seekprogressRect.X - seekBackRect.X;
             // NaN is clamped explicitly because comparisons with NaN are always false, so it would
             // otherwise pass both checks and reach the int casts below.
@@ -522,10 +522,10 @@ namespace CyroLia
             int l = (int)((seekBarEnd - seekBarBegin - progDiff * 2) * seekProcentage);
             // Handle offset uses the track minus the handle width (plus 8), so at 100% the handle
             // stays within the bar end.
-            int pwl = (int)((seekBarEnd - seekBarBegin - seekHandleRect.Width + 8 - progDiff * 2) * seekProcentage);
+            int handleOffset = (int)((seekBarEnd - seekBarBegin - seekHandleRect.Width + 8 - progDiff * 2) * seekProcentage);
             e.Graphics.DrawImage(seekleftprog, seekBarBegin + progDiff, seekprogressRect.Y - backRect.Y);
             e.Graphics.DrawImage(seekprogress, seekBarBegin + progDiff + 5, seekprogressRect.Y - backRect.Y, l - 5, seekprogressRect.Height);
-            e.Graphics.DrawImage(seekHandle, seekBarBegin + progDiff + pwl - 3, seekHandleRect.Y - backRect.Y);
+            e.Graphics.DrawImage(seekHandle, seekBarBegin + progDiff + handleOffset - 3, seekHandleRect.Y - backRect.Y);
             e.Graphics.DrawImage(dragImage, this.Width - rightEdge + dragRect.X, dragRect.Y - backRect.Y);
             // Title and times are only drawn when the played-time text is non-empty. bufferText
             // below is drawn regardless, over the title/time-remaining line.
@@ -539,47 +539,47 @@ namespace CyroLia
                 {
                     for (int y = 0; y <= blurAmount; y++)
                     {
-                        temp = new Rectangle(titleRect.X - backRect.X + x - blurAmount / 2, titleRect.Y - backRect.Y + y - 2 - blurAmount / 2, screenBackEnd - titleRect.X, titleRect.Height + 3);
-                        e.Graphics.DrawString(titleText, titleFont, brBack, temp, sf2);
+                        textRect = new Rectangle(titleRect.X - backRect.X + x - blurAmount / 2, titleRect.Y - backRect.Y + y - 2 - blurAmount / 2, screenBackEnd - titleRect.X, titleRect.Height + 3);
+                        e.Graphics.DrawString(titleText, titleFont, brBack, textRect, titleFormat);
                     }
                 }
-                temp = new Rectangle(titleRect.X - backRect.X + blurAmount / 2, titleRect.Y - backRect.Y - 2, screenBackEnd - titleRect.X, titleRect.Height+3);
-                e.Graphics.DrawString(titleText, titleFont, brFore, temp, sf2);
+                textRect = new Rectangle(titleRect.X - backRect.X + blurAmount / 2, titleRect.Y - backRect.Y - 2, screenBackEnd - titleRect.X, titleRect.Height+3);
+                e.Graphics.DrawString(titleText, titleFont, brFore, textRect, titleFormat);
 
                 for (int x = 0; x <= blurAmount; x++)
                 {
                     for (int y = 0; y <= blurAmount; y++)
                     {
-                        temp = new Rectangle(timePRect.X - backRect.X + x - blurAmount / 2, timePRect.Y - backRect.Y + y-2-blurAmount/2, screenBackEnd - timePRect.X, timePRect.Height + 6);
-                        e.Graphics.DrawString(timePText, timePFont, brBack, temp);
+                        textRect = new Rectangle(timePRect.X - backRect.X + x - blurAmount / 2, timePRect.Y - backRect.Y + y-2-blurAmount/2, screenBackEnd - timePRect.X, timePRect.Height + 6);
+                        e.Graphics.DrawString(timePText, timePFont, brBack, textRect);
                     }
                 }
-                temp = new Rectangle(timePRect.X - backRect.X + blurAmount / 2, timePRect.Y - backRect.Y-2, screenBackEnd - timePRect.X, timePRect.Height + 5);
-                e.Graphics.DrawString(timePText, timePFont, brFore, temp);
+                textRect = new Rectangle(timePRect.X - backRect.X + blurAmount / 2, timePRect.Y - backRect.Y-2, screenBackEnd - timePRect.X, timePRect.Height + 5);
+                e.Graphics.DrawString(timePText, timePFont, brFore, textRect);
 
                 for (int x = 0; x <= blurAmount; x++)
                 {
                     for (int y = 0; y <= blurAmount; y++)
                     {
-                        temp = new Rectangle(timeRRect.X - backRect.X + x - blurAmount / 2, timeRRect.Y - backRect.Y + y-2-blurAmount/2, screenBackEnd - timeRRect.X, timeRRect.Height + 4);
-                        e.Graphics.DrawString(timeRText, timeRFont, brBack, temp);
+                        textRect = new Rectangle(timeRRect.X - backRect.X + x - blurAmount / 2, timeRRect.Y - backRect.Y + y-2-blurAmount/2, screenBackEnd - timeRRect.X, timeRRect.Height + 4);
+                        e.Graphics.DrawString(timeRText, timeRFont, brBack, textRect);
                     }
                 }
-                temp = new Rectangle(timeRRect.X - backRect.X + blurAmount / 2, timeRRect.Y - backRect.Y-2, screenBackEnd - timeRRect.X, timeRRect.Height + 3);
-                e.Graphics.DrawString(timeRText, timeRFont, brFore, temp);
-                temp = new Rectangle(timePRect.X - backRect.X + blurAmount/2, timePRect.Y - backRect.Y-2, screenBackEnd - timePRect.X, timePRect.Height + 5);
-                e.Graphics.DrawString(timePText, timePFont, brFore, temp);
+                textRect = new Rectangle(timeRRect.X - backRect.X + blurAmount / 2, timeRRect.Y - backRect.Y-2, screenBackEnd - timeRRect.X, timeRRect.Height + 3);
+                e.Graphics.DrawString(timeRText, timeRFont, brFore, textRect);
+                textRect = new Rectangle(timePRect.X - backRect.X + blurAmount/2, timePRect.Y - backRect.Y-2, screenBackEnd - timePRect.X, timePRect.Height + 5);
+                e.Graphics.DrawString(timePText, timePFont, brFore, textRect);
             }
             for (int x = 0; x <= blurAmount; x++)
             {
                 for (int y = 0; y <= blurAmount; y++)
                 {
-                    temp = new Rectangle(titleRect.X - backRect.X + x - blurAmount / 2, timeRRect.Y - backRect.Y + y - 2 - blurAmount / 2, screenBackEnd - timeRRect.X, timeRRect.Height + 4);
-                    e.Graphics.DrawString(bufferText, timeRFont, brBack, temp);
+                    textRect = new Rectangle(titleRect.X - backRect.X + x - blurAmount / 2, timeRRect.Y - backRect.Y + y - 2 - blurAmount / 2, screenBackEnd - timeRRect.X, timeRRect.Height + 4);
+                    e.Graphics.DrawString(bufferText, timeRFont, brBack, textRect);
                 }
             }
-            temp = new Rectangle(titleRect.X - backRect.X + blurAmount / 2, timeRRect.Y - backRect.Y - 2, screenBackEnd - timeRRect.X, timeRRect.Height + 3);
-            e.Graphics.DrawString(bufferText, timeRFont, brFore, temp);
+            textRect = new Rectangle(titleRect.X - backRect.X + blurAmount / 2, timeRRect.Y - backRect.Y - 2, screenBackEnd - timeRRect.X, timeRRect.Height + 3);
+            e.Graphics.DrawString(bufferText, timeRFont, brFore, textRect);
         }
         #endregion 
 
@@ -687,10 +687,10 @@ namespace CyroLia
             {
                 if (seekBarBegin + progDiff < e.X && seekBarEnd - progDiff > e.X && e.Button == MouseButtons.Left)
                 {
-                    double buff = e.X - seekBarBegin - progDiff;
+                    double offset = e.X - seekBarBegin - progDiff;
                     // The fraction is measured along the usable track between the progDiff insets.
                     // Example: track 300 to 700 with progDiff 10 at X 500 gives 190 / 380 = 0.5.
-                    seekProcentage = buff / (seekBarEnd - seekBarBegin - progDiff * 2);
+                    seekProcentage = offset / (seekBarEnd - seekBarBegin - progDiff * 2);
                     this.Invalidate();
                     if (SeekChange != null)
                     {
@@ -702,8 +702,8 @@ namespace CyroLia
             {
                 if (volumeBegin + vpDiff < e.X && volumeEnd + vpDiff > e.X && e.Button == MouseButtons.Left)
                 {
-                    double buff = e.X - volumeBegin - vpDiff;
-                    volumeProcentage = Math.Min(1, buff / (volumeEnd - volumeBegin - vpDiff * 2));
+                    double offset = e.X - volumeBegin - vpDiff;
+                    volumeProcentage = Math.Min(1, offset / (volumeEnd - volumeBegin - vpDiff * 2));
                     this.Invalidate();
                     if (VolumeChange != null)
                     {
@@ -952,8 +952,8 @@ namespace CyroLia
             }
             else if (seekBarBegin + progDiff < e.X && seekBarEnd - progDiff > e.X && seekprogressRect.Y - 5 - backRect.Y < e.Y && seekprogressRect.Y + 5 - backRect.Y + seekprogressRect.Height > e.Y)
             {
-                double buff = e.X - seekBarBegin - progDiff;
-                seekProcentage = buff / (seekBarEnd - seekBarBegin - progDiff * 2);
+                double offset = e.X - seekBarBegin - progDiff;
+                seekProcentage = offset / (seekBarEnd - seekBarBegin - progDiff * 2);
                 seekBarDown = true;
                 this.Invalidate();
                 if (SeekChange != null)
@@ -963,8 +963,8 @@ namespace CyroLia
             }
             else if (volumeBegin + vpDiff < e.X && volumeEnd + vpDiff > e.X && volumeProgressRect.Y - 5 - backRect.Y < e.Y && volumeProgressRect.Y + 5 - backRect.Y + volumeProgressRect.Height > e.Y)
             {
-                double buff = e.X - volumeBegin - vpDiff;
-                volumeProcentage = Math.Min(1, buff / (volumeEnd - volumeBegin - vpDiff * 2));
+                double offset = e.X - volumeBegin - vpDiff;
+                volumeProcentage = Math.Min(1, offset / (volumeEnd - volumeBegin - vpDiff * 2));
                 volumeBarDown = true;
                 this.Invalidate();
                 if (VolumeChange != null)
@@ -1127,13 +1127,13 @@ namespace CyroLia
         {
             // Pixels of upward offset for each unit of the curve, so that the curve's 400 units
             // map to the full skin height.
-            double bleh = (double)oldBackRect.Height / 400;
+            double pixelsPerUnit = (double)oldBackRect.Height / 400;
             // Ease curve over frames: 40*f - f*f is 0 at frame 0, peaks at 400 at frame 20 and is
             // 0 again at frame 40. At frame 20 the offset is 0, so the bar sits at its skinned
             // position. At frames 0 and 40 the offset is the full oldBackRect.Height, so the bar
             // is pushed up out of view. Example: with height 80, frame 10 gives 0.2 * (400 - 300)
             // = 20 px up.
-            this.backRect.Y = oldBackRect.Y - (int)(bleh * (400 - (40 * frame - frame * frame)));
+            this.backRect.Y = oldBackRect.Y - (int)(pixelsPerUnit * (400 - (40 * frame - frame * frame)));
             frame++;
             this.Invalidate(); 
             // Frame 40 ends the slide-out: the counter wraps to 0, the timer stops and the control
@@ -1184,11 +1184,11 @@ namespace CyroLia
             }
         }
 
-        int seekbarL;
+        int volumeSpace;
         int orgCenter;
         int curCenter;
         int centerdiff;
-        Rectangle temp;
+        Rectangle textRect;
         int rightEdge;
         int seekBarBegin;
         int seekBarEnd;

@@ -171,7 +171,7 @@ namespace CyroLia
         private string playString;
         private string cancelString;
         private string buffString;
-        private string containsVideo;
+        private string videoFile;
         private bool fullScreen;
         private Point oldLocation;
         private int oldWidth;
@@ -181,7 +181,7 @@ namespace CyroLia
         private bool keyDownSet;
         private string visConfig;
         private string[] keymap;
-        private Point tempPos;
+        private Point dragStart;
 
         private string currBuffer = "", waitingFile = "";
         private bool showMouse = true;
@@ -440,8 +440,8 @@ namespace CyroLia
             this.rightEdge.Name = "rightEdge";
             this.rightEdge.Size = new Size(13, 536);
             this.rightEdge.TabIndex = 1;
-            this.rightEdge.MouseDown += new MouseEventHandler(this.right_MouseDown);
-            this.rightEdge.MouseUp += new MouseEventHandler(this.right_MouseUp);
+            this.rightEdge.MouseDown += new MouseEventHandler(this.rightEdge_MouseDown);
+            this.rightEdge.MouseUp += new MouseEventHandler(this.rightEdge_MouseUp);
             // 
             // leftEdge
             // 
@@ -504,7 +504,7 @@ namespace CyroLia
             this.outputWindow.backPanel.DoubleClick += new EventHandler(outputWindow_DoubleClick);
             this.equalizerToolStripMenuItem.Click += new EventHandler(equalizerToolStripMenuItem_Click);
             setupContextMenu(); 
-            this.rightEdge.isRightEdge();
+            this.rightEdge.setRightEdge();
             // The playlist starts hidden even though the splitter is positioned for it.
             this.splitContainer.Panel2Collapsed = true;
             this.Icon = CyroLia.Properties.Resources.norvavio;
@@ -527,7 +527,7 @@ namespace CyroLia
             this.splitContainer.Panel2MinSize = 200;
             // This leaves 250 px for the playlist, which is above the 200 px minimum. For example,
             // a width of 720 puts the splitter at 470.
-            this.splitContainer.SplitterDistance = (this.Width - 250);
+            this.splitContainer.SplitterDistance = this.Width - 250;
             loadSkin();
             loadConfig();
             loadVisualization();
@@ -586,11 +586,11 @@ namespace CyroLia
             // Windows messages 256 and 260 are WM_KEYDOWN and WM_SYSKEYDOWN, so Alt combinations
             // reach handleKeys too. Returning false leaves the key unhandled, so the focused
             // control still receives it after the hotkey runs.
-            if ((msg.Msg == 256) || (msg.Msg == 260))
+            if (msg.Msg == 256 || msg.Msg == 260)
             {
                 this.handleKeys(new KeyEventArgs(keyData));
             }
-            return (false);
+            return false;
         }
     }
 }

@@ -109,24 +109,24 @@ namespace CyroLia
         public void setTab2Standard(Bitmap bitmap, Rectangle rectangle) { setButton(1, ButtonState.STANDARD, bitmap, rectangle); }
         public void setTab3Standard(Bitmap bitmap, Rectangle rectangle) { setButton(2, ButtonState.STANDARD, bitmap, rectangle); }
         public void setTab4Standard(Bitmap bitmap, Rectangle rectangle) { setButton(3, ButtonState.STANDARD, bitmap, rectangle); }
-        public void setMinimizeStandard(Bitmap bitmap, Rectangle rectangle) { setButton(4, ButtonState.STANDARD, bitmap, rectangle); }
-        public void setMaximizeStandard(Bitmap bitmap, Rectangle rectangle) { setButton(5, ButtonState.STANDARD, bitmap, rectangle); }
+        public void setMinimizeStandard(Bitmap bitmap, Rectangle rectangle) { setButton(MINIMIZE, ButtonState.STANDARD, bitmap, rectangle); }
+        public void setMaximizeStandard(Bitmap bitmap, Rectangle rectangle) { setButton(MAXIMIZE, ButtonState.STANDARD, bitmap, rectangle); }
         public void setFullscreenStandard(Bitmap bitmap, Rectangle rectangle) { setButton(6, ButtonState.STANDARD, bitmap, rectangle); }
         public void setCloseStandard(Bitmap bitmap, Rectangle rectangle) { setButton(7, ButtonState.STANDARD, bitmap, rectangle); }
         public void setTab1Hover(Bitmap bitmap, Rectangle rectangle) { setButton(0, ButtonState.HOVER, bitmap, rectangle); }
         public void setTab2Hover(Bitmap bitmap, Rectangle rectangle) { setButton(1, ButtonState.HOVER, bitmap, rectangle); }
         public void setTab3Hover(Bitmap bitmap, Rectangle rectangle) { setButton(2, ButtonState.HOVER, bitmap, rectangle); }
         public void setTab4Hover(Bitmap bitmap, Rectangle rectangle) { setButton(3, ButtonState.HOVER, bitmap, rectangle); }
-        public void setMinimizeHover(Bitmap bitmap, Rectangle rectangle) { setButton(4, ButtonState.HOVER, bitmap, rectangle); }
-        public void setMaximizeHover(Bitmap bitmap, Rectangle rectangle) { setButton(5, ButtonState.HOVER, bitmap, rectangle); }
+        public void setMinimizeHover(Bitmap bitmap, Rectangle rectangle) { setButton(MINIMIZE, ButtonState.HOVER, bitmap, rectangle); }
+        public void setMaximizeHover(Bitmap bitmap, Rectangle rectangle) { setButton(MAXIMIZE, ButtonState.HOVER, bitmap, rectangle); }
         public void setFullscreenHover(Bitmap bitmap, Rectangle rectangle) { setButton(6, ButtonState.HOVER, bitmap, rectangle); }
         public void setCloseHover(Bitmap bitmap, Rectangle rectangle) { setButton(7, ButtonState.HOVER, bitmap, rectangle); }
         public void setTab1Pressed(Bitmap bitmap, Rectangle rectangle) { setButton(0, ButtonState.PRESSED, bitmap, rectangle); }
         public void setTab2Pressed(Bitmap bitmap, Rectangle rectangle) { setButton(1, ButtonState.PRESSED, bitmap, rectangle); }
         public void setTab3Pressed(Bitmap bitmap, Rectangle rectangle) { setButton(2, ButtonState.PRESSED, bitmap, rectangle); }
         public void setTab4Pressed(Bitmap bitmap, Rectangle rectangle) { setButton(3, ButtonState.PRESSED, bitmap, rectangle); }
-        public void setMinimizePressed(Bitmap bitmap, Rectangle rectangle) { setButton(4, ButtonState.PRESSED, bitmap, rectangle); }
-        public void setMaximizePressed(Bitmap bitmap, Rectangle rectangle) { setButton(5, ButtonState.PRESSED, bitmap, rectangle); }
+        public void setMinimizePressed(Bitmap bitmap, Rectangle rectangle) { setButton(MINIMIZE, ButtonState.PRESSED, bitmap, rectangle); }
+        public void setMaximizePressed(Bitmap bitmap, Rectangle rectangle) { setButton(MAXIMIZE, ButtonState.PRESSED, bitmap, rectangle); }
         public void setFullscreenPressed(Bitmap bitmap, Rectangle rectangle) { setButton(6, ButtonState.PRESSED, bitmap, rectangle); }
         public void setClosePressed(Bitmap bitmap, Rectangle rectangle) { setButton(7, ButtonState.PRESSED, bitmap, rectangle); }
 
@@ -397,8 +397,8 @@ namespace CyroLia
                 case 1: if (Tab2Event != null) Tab2Event(this, e); break;
                 case 2: if (Tab3Event != null) Tab3Event(this, e); break;
                 case 3: if (Tab4Event != null) Tab4Event(this, e); break;
-                case 4: if (MinimizedEvent != null) MinimizedEvent(this, e); break;
-                case 5: if (MaximizedEvent != null) MaximizedEvent(this, e); break;
+                case MINIMIZE: if (MinimizedEvent != null) MinimizedEvent(this, e); break;
+                case MAXIMIZE: if (MaximizedEvent != null) MaximizedEvent(this, e); break;
                 case 6: if (FullscreenEvent != null) FullscreenEvent(this, e); break;
                 case 7: if (CloseEvent != null) CloseEvent(this, e); break;
                 case 8: if (MenuPlayEvent != null) MenuPlayEvent(this, e); break;

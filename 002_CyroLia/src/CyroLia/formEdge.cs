@@ -51,7 +51,7 @@ namespace CyroLia
         /// <summary>
         /// This is a one-way switch.
         /// </summary>
-        internal void isRightEdge()
+        internal void setRightEdge()
         {
             rightEdge = true;
         }

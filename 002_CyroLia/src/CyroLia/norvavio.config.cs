@@ -34,7 +34,7 @@ namespace CyroLia
             cancelString = "Buffering cancelled";
             showSubtitles = "Show subtitles";
             hideSubtitles = "Hide subtitles";
-            containsVideo = "";
+            videoFile = "";
             tabsControl.setTabTexts("Player", "Trailers", "Library", "Last.fm");
             tabsControl.titleBarText = this.Text;
             controlPanel.titleFont = installedFont(controlPanel.titleFont);
@@ -191,7 +191,7 @@ namespace CyroLia
             {
                 visConfig = item.Text;
                 startVisualization((string)item.Tag);
-                if (player != null && player.State == VlcState.Playing && containsVideo.Length == 0)
+                if (player != null && player.State == VlcState.Playing && videoFile.Length == 0)
                     outputWindow.showVisualization();
             }
             Settings.Default.Visualization = visConfig;

@@ -15,15 +15,6 @@ namespace CyroLia
         /// </summary>
         private void loadSkin()
         {
-            //song info text on the screen
-            Font songFont;
-
-            //time remaining on the screen
-            Font remTimeFont;
-
-            //time past on the screen
-            Font pastTimeFont;
-
             string skinPath = Application.StartupPath + "\\skins\\player.psd";
             PsdFile psdFile = new PsdFile();
             // A 1x1 placeholder is used so the list scrollbars still receive a non-null image when
@@ -684,22 +675,19 @@ namespace CyroLia
                 {
                     // Track name uses the skin font at size 7, bold. A new Font is created each
                     // time this layer is met.
-                    songFont = new Font(pfc.Families[0], 7, FontStyle.Bold);
-                    controlPanel.titleFont = songFont;
+                    controlPanel.titleFont = new Font(pfc.Families[0], 7, FontStyle.Bold);
                     controlPanel.titleRect = item.Rect;
                 }
                 else if (item.Name.Equals("TimePast"))
                 {
                     // Elapsed time uses the skin font at size 7, bold.
-                    pastTimeFont = new Font(pfc.Families[0], 7, FontStyle.Bold);
-                    controlPanel.timePFont = pastTimeFont;
+                    controlPanel.timePFont = new Font(pfc.Families[0], 7, FontStyle.Bold);
                     controlPanel.timePRect = item.Rect;
                 }
                 else if (item.Name.Equals("TimeRemaining"))
                 {
                     // Remaining time uses a smaller size, 5, bold.
-                    remTimeFont = new Font(pfc.Families[0], 5, FontStyle.Bold);
-                    controlPanel.timeRFont = remTimeFont;
+                    controlPanel.timeRFont = new Font(pfc.Families[0], 5, FontStyle.Bold);
                     controlPanel.timeRRect = item.Rect;
                 }
                 else if (item.Name.Equals("dvdCase"))
@@ -787,14 +775,14 @@ namespace CyroLia
                     outputWindow.equalizer.backImage = ImageDecoder.DecodeImage(item);
                     // The equalizer also gets the picture as its Windows Forms BackgroundImage.
                     // Each assignment calls DecodeImage again rather than reusing one result.
-                    outputWindow.equalizer.BackgroundImage = (Image)ImageDecoder.DecodeImage(item);
+                    outputWindow.equalizer.BackgroundImage = ImageDecoder.DecodeImage(item);
                     outputWindow.equalizer.backRect = item.Rect;
                     outputWindow.equalizer.Height = item.Rect.Height;
 
                     outputWindow.subsPanel.backImage = ImageDecoder.DecodeImage(item);
                     // The subtitle panel also gets the picture as its Windows Forms
                     // BackgroundImage, like the equalizer.
-                    outputWindow.subsPanel.BackgroundImage = (Image)ImageDecoder.DecodeImage(item);
+                    outputWindow.subsPanel.BackgroundImage = ImageDecoder.DecodeImage(item);
                     outputWindow.subsPanel.backRect = item.Rect;
                     outputWindow.subsPanel.Height = item.Rect.Height;
                 }
@@ -882,32 +870,32 @@ namespace CyroLia
                 }
                 else if (item.Name.Equals("backButtonStandard"))
                 {
-                    outputWindow.videoProperties.backButtonImage = ImageDecoder.DecodeImage(item); ;
+                    outputWindow.videoProperties.backButtonImage = ImageDecoder.DecodeImage(item);
                     outputWindow.videoProperties.backButtonRect = item.Rect;
                 }
                 else if (item.Name.Equals("backButtonHover"))
                 {
-                    outputWindow.videoProperties.backButtonHImage = ImageDecoder.DecodeImage(item); ;
+                    outputWindow.videoProperties.backButtonHImage = ImageDecoder.DecodeImage(item);
                     outputWindow.videoProperties.backButtonHRect = item.Rect;
                 }
                 else if (item.Name.Equals("backButtonPressed"))
                 {
-                    outputWindow.videoProperties.backButtonPImage = ImageDecoder.DecodeImage(item); ;
+                    outputWindow.videoProperties.backButtonPImage = ImageDecoder.DecodeImage(item);
                     outputWindow.videoProperties.backButtonPRect = item.Rect;
                 }
                 else if (item.Name.Equals("forwardButtonStandard"))
                 {
-                    outputWindow.videoProperties.forwardButtonImage = ImageDecoder.DecodeImage(item); ;
+                    outputWindow.videoProperties.forwardButtonImage = ImageDecoder.DecodeImage(item);
                     outputWindow.videoProperties.forwardButtonRect = item.Rect;
                 }
                 else if (item.Name.Equals("forwardButtonHover"))
                 {
-                    outputWindow.videoProperties.forwardButtonHImage = ImageDecoder.DecodeImage(item); ;
+                    outputWindow.videoProperties.forwardButtonHImage = ImageDecoder.DecodeImage(item);
                     outputWindow.videoProperties.forwardButtonHRect = item.Rect;
                 }
                 else if (item.Name.Equals("forwardButtonPressed"))
                 {
-                    outputWindow.videoProperties.forwardButtonPImage = ImageDecoder.DecodeImage(item); ;
+                    outputWindow.videoProperties.forwardButtonPImage = ImageDecoder.DecodeImage(item);
                     outputWindow.videoProperties.forwardButtonPRect = item.Rect;
                 }
                 else if (item.Name.Equals("VideoAdj"))
@@ -949,7 +937,7 @@ namespace CyroLia
                 else if (item.Name.Equals("PlaylistBackground"))
                 {
                     // Only the picture is used. No position is taken from this layer.
-                    playlistcontrol1.norvavioList1.BackgroundImage = (Image)ImageDecoder.DecodeImage(item);
+                    playlistcontrol1.norvavioList1.BackgroundImage = ImageDecoder.DecodeImage(item);
                 }
                 else if (item.Name.Equals("PlayedListItem"))
                 {

@@ -203,7 +203,7 @@ namespace CyroLia
             controlPanel.bufferText = "";
             controlPanel.titleText = Path.GetFileName(file);
             waitingFile = file;
-            containsVideo = isVideo(file) ? file : "";
+            videoFile = isVideo(file) ? file : "";
             // The list player goes on with the media it plays unless it is stopped first.
             player.Stop();
             player.Load(vlc.NewMedia(file));
@@ -270,7 +270,7 @@ namespace CyroLia
         /// </summary>
         private void trackStarted()
         {
-            bool video = containsVideo.Length > 0;
+            bool video = videoFile.Length > 0;
             using (VlcMedia media = player.Media)
             {
                 tracks track = playlistcontrol1.current;
@@ -281,8 +281,8 @@ namespace CyroLia
                 {
                     outputWindow.videoInfoPanel.nowPlayingText = playString;
                     outputWindow.videoInfoPanel.titleText = title;
-                    outputWindow.videoInfoPanel.summaryText = containsVideo;
-                    outputWindow.videoInfoPanel.dvdCoverImage = vcoverConfig ? coverImage(containsVideo) : new Bitmap(1, 1);
+                    outputWindow.videoInfoPanel.summaryText = videoFile;
+                    outputWindow.videoInfoPanel.dvdCoverImage = vcoverConfig ? coverImage(videoFile) : new Bitmap(1, 1);
                 }
                 else
                 {
@@ -471,7 +471,7 @@ namespace CyroLia
 
         private void controlPanel_ShowInfoEvent(object sender, EventArgs e)
         {
-            showInfo(containsVideo.Length > 0);
+            showInfo(videoFile.Length > 0);
             timerMusicInfo.Stop();
             timerVideoInfo.Stop();
         }

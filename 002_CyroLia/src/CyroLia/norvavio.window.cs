@@ -23,7 +23,7 @@ namespace CyroLia
         {
             if (fullScreen || WindowState != FormWindowState.Normal)
                 return false;
-            tempPos = Cursor.Position;
+            dragStart = Cursor.Position;
             oldLocation = this.Location;
             oldWidth = this.Width;
             oldHeight = this.Height;
@@ -52,7 +52,7 @@ namespace CyroLia
                 beginDrag(timerDown);
         }
 
-        private void right_MouseDown(object sender, MouseEventArgs e)
+        private void rightEdge_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left)
                 return;
@@ -60,7 +60,7 @@ namespace CyroLia
             edgeCorner(rightEdge, e);
         }
 
-        private void right_MouseUp(object sender, MouseEventArgs e)
+        private void rightEdge_MouseUp(object sender, MouseEventArgs e)
         {
             endDrag();
         }
@@ -106,7 +106,7 @@ namespace CyroLia
 
         private void timerRight_Tick(object sender, EventArgs e)
         {
-            this.Width = Math.Max(oldWidth + Cursor.Position.X - tempPos.X, MinimumSize.Width);
+            this.Width = Math.Max(oldWidth + Cursor.Position.X - dragStart.X, MinimumSize.Width);
         }
 
         /// <summary>
@@ -115,24 +115,24 @@ namespace CyroLia
         /// </summary>
         private void timerLeft_Tick(object sender, EventArgs e)
         {
-            int width = Math.Max(oldWidth - (Cursor.Position.X - tempPos.X), MinimumSize.Width);
+            int width = Math.Max(oldWidth - (Cursor.Position.X - dragStart.X), MinimumSize.Width);
             this.SetBounds(oldLocation.X + oldWidth - width, this.Top, width, this.Height);
         }
 
         private void timerDown_Tick(object sender, EventArgs e)
         {
-            this.Height = Math.Max(oldHeight + Cursor.Position.Y - tempPos.Y, MinimumSize.Height);
+            this.Height = Math.Max(oldHeight + Cursor.Position.Y - dragStart.Y, MinimumSize.Height);
         }
 
         private void timerUp_Tick(object sender, EventArgs e)
         {
-            int height = Math.Max(oldHeight - (Cursor.Position.Y - tempPos.Y), MinimumSize.Height);
+            int height = Math.Max(oldHeight - (Cursor.Position.Y - dragStart.Y), MinimumSize.Height);
             this.SetBounds(this.Left, oldLocation.Y + oldHeight - height, this.Width, height);
         }
 
         private void timerMove_Tick(object sender, EventArgs e)
         {
-            this.Location = new Point(oldLocation.X + Cursor.Position.X - tempPos.X, oldLocation.Y + Cursor.Position.Y - tempPos.Y);
+            this.Location = new Point(oldLocation.X + Cursor.Position.X - dragStart.X, oldLocation.Y + Cursor.Position.Y - dragStart.Y);
         }
 
         #endregion
