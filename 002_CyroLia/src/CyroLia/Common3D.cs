@@ -43,7 +43,7 @@ namespace CyroLia
         {
             window = handle;
             device = new Device(handle, w, h);
-            tranformView(w, h);
+            transformView(w, h);
             camera.X = targetX = restX;
         }
 
@@ -56,7 +56,7 @@ namespace CyroLia
         /// The back buffer keeps the size the device was made at, so only the projection follows the
         /// window's shape. At rest the first column sits 0.2 inside the left edge of the view.
         /// </summary>
-        public void tranformView(int w, int h)
+        public void transformView(int w, int h)
         {
             if (w <= 0 || h <= 0)
                 return;

@@ -77,9 +77,9 @@ namespace CyroLia
         ArrayList playlist = new ArrayList();
         ArrayList backgroundlist = new ArrayList();
 
-        Bitmap selecterBitmap = (Bitmap)Properties.Resources.selecter2;
-        Bitmap info = (Bitmap)Properties.Resources.infox;
-        Bitmap playButton = (Bitmap)Properties.Resources.trailer_play;
+        Bitmap selecterBitmap = Properties.Resources.selecter2;
+        Bitmap info = Properties.Resources.infox;
+        Bitmap playButton = Properties.Resources.trailer_play;
 
         private System.ComponentModel.BackgroundWorker backgroundWorker1;
         private System.ComponentModel.IContainer components;
@@ -114,8 +114,7 @@ namespace CyroLia
             c3d.width = this.Width;
             c3d.InitializeDevice(this.Handle, this.Width, this.Height);
            
-                Bitmap tempb = selecterBitmap;
-                pic = tempb;
+                pic = selecterBitmap;
 
                 selecterlist.Add(new CustomVertex.PositionNormalTextured(new Vector3(-0.15f, 1.1f, 0.01f), new Vector3(0.0f, 0.0f, 1.0f), 1.0f, 1.0f));
                 selecterlist.Add(new CustomVertex.PositionNormalTextured(new Vector3(1.05f, 1.1f, 0.01f), new Vector3(0.0f, 0.0f, 1.0f), 0.0f, 1.0f));
@@ -272,7 +271,7 @@ namespace CyroLia
         {
             // The projection is updated to the new client size, and the stored width and height
             // follow it.
-            c3d.tranformView(this.Width, this.Height);
+            c3d.transformView(this.Width, this.Height);
             c3d.width = this.Width;
             c3d.height = this.Height;
         }
@@ -630,8 +629,8 @@ namespace CyroLia
                     WebClient client = new WebClient();
                     XmlDocument m_xmld = new XmlDocument();
 
-                    byte[] fileSizeData = client.DownloadData(@"http://www.apple.com/trailers/home/xml/current.xml");
-                    String xmlContent = Encoding.UTF8.GetString(fileSizeData);
+                    byte[] feedData = client.DownloadData(@"http://www.apple.com/trailers/home/xml/current.xml");
+                    String xmlContent = Encoding.UTF8.GetString(feedData);
                     // XML defines no &nbsp; entity, so it is replaced here. Otherwise LoadXml
                     // would throw on it.
                     xmlContent = xmlContent.Replace("&nbsp;", " ");
@@ -648,7 +647,7 @@ namespace CyroLia
                     this.movieName = new string[postersList.Count];
 
                     Image pImage;
-                    PictureBox LabelP = new PictureBox();
+                    PictureBox posterBox = new PictureBox();
                     // The cache folder is not created here. If Save fails, the exception is
                     // swallowed for that poster only, and the loop continues with the next one.
                     // GDI+ saves and loads by the literal name, which MONO_IOMAP does not map.
@@ -659,13 +658,13 @@ namespace CyroLia
                         try
                         {
 
-                            string m_firstName = postersList.Item(i).FirstChild.InnerText;
+                            string posterUrl = postersList.Item(i).FirstChild.InnerText;
                             // Only the last path segment of the poster URL is kept as the cache
                             // file name.
-                            string m_lastName = Path.GetFileName(m_firstName.Substring(m_firstName.LastIndexOf("/") + 1));
+                            string posterFileName = Path.GetFileName(posterUrl.Substring(posterUrl.LastIndexOf("/") + 1));
                             // Empty names, "." and ".." are skipped so the name always refers to a
                             // file inside the cache folder.
-                            if (m_lastName.Length == 0 || m_lastName == "." || m_lastName == "..")
+                            if (posterFileName.Length == 0 || posterFileName == "." || posterFileName == "..")
                                 continue;
 
                             // The info, genre, preview and poster lists are read by the same index
@@ -676,21 +675,21 @@ namespace CyroLia
                             // A cached poster is reused without any download. The unprefixed file
                             // is the half-size copy used on the wall, and the copy prefixed with
                             // "F" is the full-size one used for the details cover.
-                            if (File.Exists(CoverFolder + m_lastName))
+                            if (File.Exists(CoverFolder + posterFileName))
                             {
-                                pImage = new Bitmap(CoverFolder + m_lastName);
-                                this.texturePath[i] = CoverFolder + "F" + m_lastName;
+                                pImage = new Bitmap(CoverFolder + posterFileName);
+                                this.texturePath[i] = CoverFolder + "F" + posterFileName;
                             }
                             else
                             {
                                 // A new poster is saved at full size first, then halved by
                                 // ResizeBitmap and saved again under the plain name.
-                                LabelP.Load(m_firstName);
-                                LabelP.Image.Save(CoverFolder + "F" + m_lastName);
-                                this.texturePath[i] = CoverFolder + "F" + m_lastName;
-                                this.ResizeBitmap(LabelP);
-                                LabelP.Image.Save(CoverFolder + m_lastName);
-                                pImage = LabelP.Image;
+                                posterBox.Load(posterUrl);
+                                posterBox.Image.Save(CoverFolder + "F" + posterFileName);
+                                this.texturePath[i] = CoverFolder + "F" + posterFileName;
+                                this.ResizeBitmap(posterBox);
+                                posterBox.Image.Save(CoverFolder + posterFileName);
+                                pImage = posterBox.Image;
                             }
 
                             // Odd indices fall on the lower-row quads, and those images go through
@@ -749,41 +748,41 @@ namespace CyroLia
         {
             int indexMovie = (int)e.Argument;
             
-                // childTwo defaults to the info children and is replaced by the genre children
+                // genreNodes defaults to the info children and is replaced by the genre children
                 // only when a genre entry exists for this index.
-                XmlNodeList childOne = this.infoList.Item(indexMovie).ChildNodes;
-                XmlNodeList childTwo = this.infoList.Item(indexMovie).ChildNodes;
+                XmlNodeList infoNodes = this.infoList.Item(indexMovie).ChildNodes;
+                XmlNodeList genreNodes = this.infoList.Item(indexMovie).ChildNodes;
 
-                try { childTwo = this.genreList.Item(indexMovie).ChildNodes; }
+                try { genreNodes = this.genreList.Item(indexMovie).ChildNodes; }
                 catch (Exception) { }
 
-                XmlNodeList childThree = this.previewList.Item(indexMovie).ChildNodes;
+                XmlNodeList previewNodes = this.previewList.Item(indexMovie).ChildNodes;
 
                 // The first child is Title
-                String title = childOne.Item(0).InnerText;
+                String title = infoNodes.Item(0).InnerText;
                 // The seventh child is Cast
-                String cast = childOne.Item(6).InnerText;
+                String cast = infoNodes.Item(6).InnerText;
                 // The ninth child is Overview
-                String overview = childOne.Item(8).InnerText;
+                String overview = infoNodes.Item(8).InnerText;
                 // The sixth child is In Theatres
-                String inTheatres = "In Theatres: " + childOne.Item(5).InnerText;
+                String inTheatres = "In Theatres: " + infoNodes.Item(5).InnerText;
                 // The third child is MPAA Rating
-                String mpaaRating = "Rating: " + childOne.Item(2).InnerText;
+                String mpaaRating = "Rating: " + infoNodes.Item(2).InnerText;
                 // The eight child is Director
-                String director = "Director: " + childOne.Item(7).InnerText;
+                String director = "Director: " + infoNodes.Item(7).InnerText;
 
                 // The first child of the preview node is the trailer address. getStreamURL returns
                 // it.
-                trailerURL = childThree.Item(0).InnerText;
+                trailerURL = previewNodes.Item(0).InnerText;
 
                 String genre = "Genre: ";
 
                 int counter;
                 // Genre names are joined with a space after each one, which includes a trailing
                 // space.
-                for (counter = 0; counter < childTwo.Count; counter++)
+                for (counter = 0; counter < genreNodes.Count; counter++)
                 {
-                    genre = genre + childTwo.Item(counter).InnerText + " ";
+                    genre = genre + genreNodes.Item(counter).InnerText + " ";
                 }
 
                 this.writeInfo(title, cast, inTheatres, overview, genre, mpaaRating, director);

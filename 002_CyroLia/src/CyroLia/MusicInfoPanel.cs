@@ -89,35 +89,35 @@ namespace CyroLia
                 nowPlayingRect.Height + 3);
             // Same box as the shadow but 1 px higher, so the black copy drawn first shows as a 1
             // px shadow below the coloured text.
-            Rectangle rect2 = new Rectangle(nowPlayingRect.X - backRect.X, 
+            Rectangle textRect = new Rectangle(nowPlayingRect.X - backRect.X, 
                 nowPlayingRect.Y - backRect.Y - 1, Width - nowPlayingRect.X + backRect.X, 
                 nowPlayingRect.Height + 3);
             e.Graphics.DrawString(nowPlayingText, nowPlayingFont, shadowBrush, rect, format);
-            e.Graphics.DrawString(nowPlayingText, nowPlayingFont, nowPlayingBrush, rect2, format);
+            e.Graphics.DrawString(nowPlayingText, nowPlayingFont, nowPlayingBrush, textRect, format);
             rect = new Rectangle(titleRect.X - backRect.X, titleRect.Y - backRect.Y, 
                 Width - titleRect.X + backRect.X, titleRect.Height + 6);
-            rect2 = new Rectangle(titleRect.X - backRect.X, titleRect.Y - backRect.Y - 1, 
+            textRect = new Rectangle(titleRect.X - backRect.X, titleRect.Y - backRect.Y - 1, 
                 Width - titleRect.X + backRect.X, titleRect.Height + 6);         
             e.Graphics.DrawString(titleText, titleFont, shadowBrush, rect, format);
-            e.Graphics.DrawString(titleText, titleFont, titleBrush, rect2, format);
+            e.Graphics.DrawString(titleText, titleFont, titleBrush, textRect, format);
             rect = new Rectangle(artistRect.X - backRect.X, artistRect.Y - backRect.Y, 
                 Width - artistRect.X + backRect.X, artistRect.Height + 5);
-            rect2 = new Rectangle(artistRect.X - backRect.X, artistRect.Y - backRect.Y - 1, 
+            textRect = new Rectangle(artistRect.X - backRect.X, artistRect.Y - backRect.Y - 1, 
                 Width - artistRect.X + backRect.X, artistRect.Height + 5);
             e.Graphics.DrawString(artistText, artistFont, shadowBrush, rect, format);
-            e.Graphics.DrawString(artistText, artistFont, artistBrush, rect2, format);
+            e.Graphics.DrawString(artistText, artistFont, artistBrush, textRect, format);
             rect = new Rectangle(statsRect.X - backRect.X, statsRect.Y - backRect.Y, 
                 Width - statsRect.X + backRect.X, statsRect.Height + 3);
-            rect2 = new Rectangle(statsRect.X - backRect.X, statsRect.Y - backRect.Y - 1, 
+            textRect = new Rectangle(statsRect.X - backRect.X, statsRect.Y - backRect.Y - 1, 
                 Width - statsRect.X + backRect.X, statsRect.Height + 3);
             e.Graphics.DrawString(statsText, statsFont, shadowBrush, rect, format);
-            e.Graphics.DrawString(statsText, statsFont, statsBrush, rect2, format);
+            e.Graphics.DrawString(statsText, statsFont, statsBrush, textRect, format);
             rect = new Rectangle(albumRect.X - backRect.X, albumRect.Y - backRect.Y, 
                 Width - albumRect.X + backRect.X, albumRect.Height + 3);
-            rect2 = new Rectangle(albumRect.X - backRect.X, albumRect.Y - backRect.Y - 1, 
+            textRect = new Rectangle(albumRect.X - backRect.X, albumRect.Y - backRect.Y - 1, 
                 Width - albumRect.X + backRect.X, albumRect.Height + 3);          
             e.Graphics.DrawString(albumText, albumFont, shadowBrush, rect, format);
-            e.Graphics.DrawString(albumText, albumFont, albumBrush, rect2, format);
+            e.Graphics.DrawString(albumText, albumFont, albumBrush, textRect, format);
             format.Dispose();
         }
 

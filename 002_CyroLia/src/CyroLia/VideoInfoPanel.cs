@@ -77,32 +77,32 @@ namespace CyroLia
 	        format.Trimming = StringTrimming.EllipsisCharacter;
 
 			Rectangle rect;
-			Rectangle shadowRect;
+			Rectangle textRect;
 
 			// Each text box runs from its left offset to the control's right edge and is 3 pixels
 			// taller than its region, so descenders are not clipped; longer text ends in an
 			// ellipsis.
 			rect = new Rectangle(nowPlayingRect.X - backRect.X, nowPlayingRect.Y - backRect.Y, this.Width - (nowPlayingRect.X - backRect.X), nowPlayingRect.Height + 3);
-			shadowRect = new Rectangle(nowPlayingRect.X - backRect.X, (nowPlayingRect.Y - backRect.Y) - 1, this.Width - (nowPlayingRect.X - backRect.X), nowPlayingRect.Height + 3);
+			textRect = new Rectangle(nowPlayingRect.X - backRect.X, (nowPlayingRect.Y - backRect.Y) - 1, this.Width - (nowPlayingRect.X - backRect.X), nowPlayingRect.Height + 3);
 			// The black pass goes first at the stored position, then the colored pass goes one
 			// pixel higher on top of it, so the shadow shows below the text.
 			e.Graphics.DrawString(nowPlayingText, nowPlayingFont, shadowBrush, rect, format);
-			e.Graphics.DrawString(nowPlayingText, nowPlayingFont, nowPlayingBrush, shadowRect, format);
+			e.Graphics.DrawString(nowPlayingText, nowPlayingFont, nowPlayingBrush, textRect, format);
 
 			rect = new Rectangle(titleRect.X - backRect.X, titleRect.Y - backRect.Y, this.Width - (titleRect.X - backRect.X), titleRect.Height + 3);
-			shadowRect = new Rectangle(titleRect.X - backRect.X, (titleRect.Y - backRect.Y) - 1, this.Width - (titleRect.X - backRect.X), titleRect.Height + 3);
+			textRect = new Rectangle(titleRect.X - backRect.X, (titleRect.Y - backRect.Y) - 1, this.Width - (titleRect.X - backRect.X), titleRect.Height + 3);
 			e.Graphics.DrawString(titleText, titleFont, shadowBrush, rect, format);
-			e.Graphics.DrawString(titleText, titleFont, titleBrush, shadowRect, format);
+			e.Graphics.DrawString(titleText, titleFont, titleBrush, textRect, format);
 
 			rect = new Rectangle(summaryRect.X - backRect.X, summaryRect.Y - backRect.Y, this.Width - (summaryRect.X - backRect.X), summaryRect.Height + 3);
-			shadowRect = new Rectangle(summaryRect.X - backRect.X, (summaryRect.Y - backRect.Y) - 1, this.Width - (summaryRect.X - backRect.X), summaryRect.Height + 3);
+			textRect = new Rectangle(summaryRect.X - backRect.X, (summaryRect.Y - backRect.Y) - 1, this.Width - (summaryRect.X - backRect.X), summaryRect.Height + 3);
 			e.Graphics.DrawString(summaryText, summaryFont, shadowBrush, rect, format);
-			e.Graphics.DrawString(summaryText, summaryFont, summaryBrush, shadowRect, format);
+			e.Graphics.DrawString(summaryText, summaryFont, summaryBrush, textRect, format);
 
 			rect = new Rectangle(statsRect.X - backRect.X, statsRect.Y - backRect.Y, this.Width - (statsRect.X - backRect.X), statsRect.Height + 3);
-			shadowRect = new Rectangle(statsRect.X - backRect.X, (statsRect.Y - backRect.Y) - 1, this.Width - (statsRect.X - backRect.X), statsRect.Height + 3);
+			textRect = new Rectangle(statsRect.X - backRect.X, (statsRect.Y - backRect.Y) - 1, this.Width - (statsRect.X - backRect.X), statsRect.Height + 3);
 			e.Graphics.DrawString(statsText, statsFont, shadowBrush, rect, format);
-			e.Graphics.DrawString(statsText, statsFont, statsBrush, shadowRect, format);
+			e.Graphics.DrawString(statsText, statsFont, statsBrush, textRect, format);
 			format.Dispose();
 		}
 

@@ -287,7 +287,7 @@ namespace CyroLia
 
 					// The strict bounds check keeps value between 0 and Width exclusive, and a
 					// zero-width bar can never pass it, so this never divides by zero.
-					contrastProcentage = (double)(value / contrastBarRect.Width);
+					contrastProcentage = value / contrastBarRect.Width;
 
 					Invalidate();
 
@@ -305,7 +305,7 @@ namespace CyroLia
 				{
 					double value = e.X - brightnessBarRect.X + backRect.X;
 
-					brightnessProcentage = (double)(value / brightnessBarRect.Width);
+					brightnessProcentage = value / brightnessBarRect.Width;
 
 					Invalidate();
 
@@ -321,7 +321,7 @@ namespace CyroLia
 				{
 					double value = e.X - hueBarRect.X + backRect.X;
 
-					hueProcentage = (double)(value / hueBarRect.Width);
+					hueProcentage = value / hueBarRect.Width;
 
 					Invalidate();
 
@@ -337,7 +337,7 @@ namespace CyroLia
 				{
 					double value = e.X - saturationBarRect.X + backRect.X;
 
-					saturationProcentage = (double)(value / saturationBarRect.Width);
+					saturationProcentage = value / saturationBarRect.Width;
 
 					Invalidate();
 
@@ -403,7 +403,7 @@ namespace CyroLia
 				{
 					double value = e.X - hueBarRect.X + backRect.X;
 
-					hueProcentage = (double)(value / hueBarRect.Width);
+					hueProcentage = value / hueBarRect.Width;
 
 					hueChange = true;
 
@@ -422,7 +422,7 @@ namespace CyroLia
 				{
 					double value = e.X - saturationBarRect.X + backRect.X;
 
-					saturationProcentage = (double)(value / saturationBarRect.Width);
+					saturationProcentage = value / saturationBarRect.Width;
 
 					saturationChange = true;
 
@@ -441,7 +441,7 @@ namespace CyroLia
 				{
 					double value = e.X - contrastBarRect.X + backRect.X;
 
-					contrastProcentage = (double)(value / contrastBarRect.Width);
+					contrastProcentage = value / contrastBarRect.Width;
 
 					contrastChange = true;
 
@@ -460,7 +460,7 @@ namespace CyroLia
 				{
 					double value = e.X - brightnessBarRect.X + backRect.X;
 
-					brightnessProcentage = (double)(value / brightnessBarRect.Width);
+					brightnessProcentage = value / brightnessBarRect.Width;
 
 					brightnessChange = true;
 
