@@ -23,7 +23,7 @@ namespace CyroLia
         /// </summary>
         private double scrollProcent; //the procent, 0.1 means 10%
 
-        private ScrollEventDelegate cx;
+        private ScrollEventDelegate scrollEventHandler;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -83,10 +83,10 @@ namespace CyroLia
 
         private void sendEvent()
         {
-            ScrollEventDelegate delegate2 = this.cx;
-            if (delegate2 != null)
+            ScrollEventDelegate handler = this.scrollEventHandler;
+            if (handler != null)
             {
-                delegate2(this, new EventArgs());
+                handler(this, new EventArgs());
             }
         }
 
@@ -139,12 +139,12 @@ namespace CyroLia
             g.DrawImage(this.tback, 0, 5);
             g.DrawImage(this.back, new Rectangle(0, 13, base.Width - 2, base.Height - 26));
             g.DrawImage(this.bback, 0, base.Height - 8 - 5);
-            int num = (int)(this.scrollProcent * base.Height);
+            int handleHeight = (int)(this.scrollProcent * base.Height);
             // The middle of the handle sits between the caps; for a 100 px handle its height is
             // (int)(101 - 26) = 75.
-            g.DrawImage(this.handle, new Rectangle(0, this.handlerFrom + 8 + 5, base.Width - 2, (int)((num * 1.01) - 8 - 8 - 10)));
+            g.DrawImage(this.handle, new Rectangle(0, this.handlerFrom + 8 + 5, base.Width - 2, (int)((handleHeight * 1.01) - 8 - 8 - 10)));
             g.DrawImage(this.thandle, 0, this.handlerFrom + 5);
-            g.DrawImage(this.bhandle, 0, (this.handlerFrom + num) - 8 - 5);
+            g.DrawImage(this.bhandle, 0, (this.handlerFrom + handleHeight) - 8 - 5);
         }
 
         public void setHandlerSize(double procent)
@@ -177,18 +177,18 @@ namespace CyroLia
         private void scrolltimer_Tick(object sender, EventArgs e)
         {
             // Earlier position, used to tell listeners only when the handle actually moved.
-            int num = this.handlerFrom;
-            int num2 = Cursor.Position.Y + this.mouseDiff;
-            int num3 = this.handlerFrom + ((int)(this.scrollProcent * base.Height));
+            int oldFrom = this.handlerFrom;
+            int mouseY = Cursor.Position.Y + this.mouseDiff;
+            int handleBottom = this.handlerFrom + (int)(this.scrollProcent * base.Height);
             if (!this.handlerDrag)
             {
                 // Paging compares the cursor with the handle's bottom edge and moves at most 20 px
                 // per tick, stepping the exact gap when it is smaller.
-                if (num2 < num3)
+                if (mouseY < handleBottom)
                 {
-                    if ((num2 - num3) > -20)
+                    if (mouseY - handleBottom > -20)
                     {
-                        this.handlerFrom += num2 - num3;
+                        this.handlerFrom += mouseY - handleBottom;
                     }
                     else
                     {
@@ -198,17 +198,17 @@ namespace CyroLia
                     {
                         this.handlerFrom = 0;
                     }
-                    if (num != this.handlerFrom)
+                    if (oldFrom != this.handlerFrom)
                     {
                         this.sendEvent();
                         base.Invalidate();
                     }
                 }
-                else if (num2 > num3)
+                else if (mouseY > handleBottom)
                 {
-                    if ((num2 - num3) < 20)
+                    if (mouseY - handleBottom < 20)
                     {
-                        this.handlerFrom += num2 - num3;
+                        this.handlerFrom += mouseY - handleBottom;
                     }
                     else
                     {
@@ -218,7 +218,7 @@ namespace CyroLia
                     {
                         this.handlerFrom = base.Height - ((int)(this.scrollProcent * base.Height));
                     }
-                    if (num != this.handlerFrom)
+                    if (oldFrom != this.handlerFrom)
                     {
                         this.sendEvent();
                         base.Invalidate();
@@ -227,7 +227,7 @@ namespace CyroLia
             }
             else
             {
-                this.handlerFrom = -this.relative + num2;
+                this.handlerFrom = -this.relative + mouseY;
                 if (this.handlerFrom < 0)
                 {
                     this.handlerFrom = 0;
@@ -236,7 +236,7 @@ namespace CyroLia
                 {
                     this.handlerFrom = base.Height - ((int)(this.scrollProcent * base.Height));
                 }
-                if (num != this.handlerFrom)
+                if (oldFrom != this.handlerFrom)
                 {
                     this.sendEvent();
                     base.Invalidate();
@@ -250,7 +250,7 @@ namespace CyroLia
         /// </summary>
         public double getFrom()
         {
-            return ((double)this.handlerFrom) / ((double)base.Height);
+            return (double)this.handlerFrom / base.Height;
         }
 
         public event ScrollEventDelegate ScrollEvent
@@ -258,12 +258,12 @@ namespace CyroLia
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.cx += value;
+                this.scrollEventHandler += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.cx -= value;
+                this.scrollEventHandler -= value;
             }
         }
 

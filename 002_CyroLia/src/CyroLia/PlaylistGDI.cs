@@ -95,19 +95,19 @@ namespace CyroLia
 
         private void sendScrollEvent()
         {
-            ScrollEventDelegate playHandler = this.scrollEventHandler;
-            if (playHandler != null)
+            ScrollEventDelegate scrollHandler = this.scrollEventHandler;
+            if (scrollHandler != null)
             {
-                playHandler(this, new EventArgs());
+                scrollHandler(this, new EventArgs());
             }
         }
 
         private void sendDragEvent()
         {
-            DragEventDelegate playHandler = this.dragEventHandler;
-            if (playHandler != null)
+            DragEventDelegate dragHandler = this.dragEventHandler;
+            if (dragHandler != null)
             {
-                playHandler(this, new EventArgs());
+                dragHandler(this, new EventArgs());
             }
         }
 
@@ -118,17 +118,15 @@ namespace CyroLia
             using (Brush normalBrush = new SolidBrush(Color.FromArgb(0, 0, 0)))
             {
                 Brush overBrush = new SolidBrush(Color.FromArgb(137, 143, 162)); //137 143 162
-                Brush playBrush = new SolidBrush(Color.DarkBlue);
                 Brush dragBrush = new SolidBrush(Color.Silver);
 
-                StringFormat artist = new StringFormat();
-                artist.Trimming = StringTrimming.EllipsisCharacter;
+                StringFormat artistFormat = new StringFormat();
+                artistFormat.Trimming = StringTrimming.EllipsisCharacter;
 
-                StringFormat time = new StringFormat();
-                time.Trimming = StringTrimming.EllipsisCharacter;
-                time.Alignment = StringAlignment.Far;
+                StringFormat timeFormat = new StringFormat();
+                timeFormat.Trimming = StringTrimming.EllipsisCharacter;
+                timeFormat.Alignment = StringAlignment.Far;
 
-                ImageAttributes imageAtt = new ImageAttributes();
                 Rectangle artistR;
                 Rectangle timeR;
 
@@ -162,39 +160,39 @@ namespace CyroLia
                     if (((Item)itemArray[i]).playing)
                     {
                         g.DrawImage(playImage, 3, (i - from) * rowHeight, this.Width-6, rowHeight);
-                        g.DrawString(((Item)itemArray[i]).artist, f, normalBrush, artistR, artist);
-                        g.DrawString(((Item)itemArray[i]).time, f, normalBrush, timeR, time);
+                        g.DrawString(((Item)itemArray[i]).artist, f, normalBrush, artistR, artistFormat);
+                        g.DrawString(((Item)itemArray[i]).time, f, normalBrush, timeR, timeFormat);
 
                         if (((Item)itemArray[i]).image != null)
                         {
                             g.DrawImage(((Item)itemArray[i]).image, 3, (i - from) * rowHeight + 2);
-                            g.DrawString(((Item)itemArray[i]).downloads, f, normalBrush, downloadR, artist);
-                            g.DrawString(((Item)itemArray[i]).rating, f, normalBrush, ratingR, artist);
+                            g.DrawString(((Item)itemArray[i]).downloads, f, normalBrush, downloadR, artistFormat);
+                            g.DrawString(((Item)itemArray[i]).rating, f, normalBrush, ratingR, artistFormat);
                         }
                     }
                     else if (((Item)itemArray[i]).selected)
                     {
                         g.DrawImage(selectImage, 3, (i - from) * rowHeight, this.Width-6, rowHeight );
-                        g.DrawString(((Item)itemArray[i]).artist, f, overBrush, artistR, artist);
-                        g.DrawString(((Item)itemArray[i]).time, f, overBrush, timeR, time);
+                        g.DrawString(((Item)itemArray[i]).artist, f, overBrush, artistR, artistFormat);
+                        g.DrawString(((Item)itemArray[i]).time, f, overBrush, timeR, timeFormat);
 
                         if (((Item)itemArray[i]).image != null)
                         {
-                            g.DrawString(((Item)itemArray[i]).downloads, f, overBrush, downloadR, artist);
-                            g.DrawString(((Item)itemArray[i]).rating, f, overBrush, ratingR, artist);
+                            g.DrawString(((Item)itemArray[i]).downloads, f, overBrush, downloadR, artistFormat);
+                            g.DrawString(((Item)itemArray[i]).rating, f, overBrush, ratingR, artistFormat);
 
                             g.DrawImage(((Item)itemArray[i]).image, 3, (i - from) * rowHeight + 2);
                         }
                     }
                     else
                     {
-                        g.DrawString(((Item)itemArray[i]).artist, f, overBrush, artistR, artist);
-                        g.DrawString(((Item)itemArray[i]).time, f, overBrush, timeR, time);
+                        g.DrawString(((Item)itemArray[i]).artist, f, overBrush, artistR, artistFormat);
+                        g.DrawString(((Item)itemArray[i]).time, f, overBrush, timeR, timeFormat);
 
                         if (((Item)itemArray[i]).image != null)
                         {
-                            g.DrawString(((Item)itemArray[i]).downloads, f, overBrush, downloadR, artist);
-                            g.DrawString(((Item)itemArray[i]).rating, f, overBrush, ratingR, artist);
+                            g.DrawString(((Item)itemArray[i]).downloads, f, overBrush, downloadR, artistFormat);
+                            g.DrawString(((Item)itemArray[i]).rating, f, overBrush, ratingR, artistFormat);
                             g.DrawImage(((Item)itemArray[i]).image, 3, (i - from) * rowHeight + 2);
                         }
                     }
@@ -206,11 +204,9 @@ namespace CyroLia
                     g.FillRectangle(dragBrush, 0, (tdIndex - from) * rowHeight-1, this.Width, 2);
                 }
                 overBrush.Dispose();
-                playBrush.Dispose();
                 dragBrush.Dispose();
-                artist.Dispose();
-                time.Dispose();
-                imageAtt.Dispose();
+                artistFormat.Dispose();
+                timeFormat.Dispose();
                 f.Dispose();
             }
         }
@@ -269,7 +265,7 @@ namespace CyroLia
         {
             // The ratio counts two extra rows of padding, so with Height 170, 8 items and
             // rowHeight 17 it gives 170 / 170 = 1.0.
-            return (double)this.Height / (double)((itemArray.Count + 2) * rowHeight);
+            return (double)this.Height / ((itemArray.Count + 2) * rowHeight);
         }
 
         public ArrayList Items
@@ -284,8 +280,7 @@ namespace CyroLia
         {
             if (e.Button == MouseButtons.Left)
             {
-                int clickedIndex = -1;
-                clickedIndex = currentIndex(e.Y);
+                int clickedIndex = currentIndex(e.Y);
 
                 // Ctrl-click toggles one row and keeps the rest. A plain click clears every
                 // selection first. A click outside all rows changes nothing but still repaints.
@@ -348,17 +343,17 @@ namespace CyroLia
         internal double getFrom()
         {
             // This is the first visible row as a fraction of the list, the inverse of setDrawArea.
-            return (double)from / (double)itemArray.Count;
+            return (double)from / itemArray.Count;
         }
 
         internal void setDrawArea(double pr)
         {
-            int temp = from;
+            int oldFrom = from;
             // A fraction of the item count is truncated to a row, so 0.5 with 7 items gives row 3.
             // Repainting happens only when the first visible row actually changes.
             from = (int)(itemArray.Count * pr);
 
-            if (temp != from)
+            if (oldFrom != from)
             {
                 this.Invalidate();
             }
@@ -387,7 +382,7 @@ namespace CyroLia
                 {
                     // This counts whole visible rows only: a height of 100 with rowHeight 17 gives
                     // 5.
-                    int rows = (int)((double)(this.Height) / (double)rowHeight);
+                    int rows = this.Height / rowHeight;
                     tdIndex = currentIndex(e.Y);
                     if (tdIndex != -1 && tdIndex != fdIndex)
                     {
@@ -432,9 +427,7 @@ namespace CyroLia
 
         internal void setPlaying(Point point)
         {
-            int clickedIndex = -1;
-
-            clickedIndex = currentIndex(point.Y);
+            int clickedIndex = currentIndex(point.Y);
 
             // A double-click below all items returns Count, which clears the playing flag on every
             // row without starting a new one and without raising the play event.

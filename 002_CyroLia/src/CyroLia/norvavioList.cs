@@ -47,15 +47,15 @@ namespace CyroLia
             this.playlistGDI1.Location = new Point(0, 0);
             this.playlistGDI1.Name = "playlistGDI1";
             this.playlistGDI1.playingIndex = -1;
-            this.playlistGDI1.Size = new Size(0xb3, 0x16f);
+            this.playlistGDI1.Size = new Size(179, 367);
             this.playlistGDI1.TabIndex = 0;
             this.playlistGDI1.DragEvent += new PlaylistGDI.DragEventDelegate(this.playlistGDI1_DragEvent);
             this.playlistGDI1.ScrollEvent += new PlaylistGDI.ScrollEventDelegate(this.playlistGDI1_ScrollEvent);
             this.listControl1.BackColor = Color.Transparent;
             this.listControl1.Dock = DockStyle.Right;
-            this.listControl1.Location = new Point(0xb3, 0);
+            this.listControl1.Location = new Point(179, 0);
             this.listControl1.Name = "listControl1";
-            this.listControl1.Size = new Size(13, 0x16f);
+            this.listControl1.Size = new Size(13, 367);
             this.listControl1.TabIndex = 1;
             this.listControl1.Visible = false;
             base.AutoScaleDimensions = new SizeF(6f, 13f);
@@ -64,7 +64,7 @@ namespace CyroLia
             base.Controls.Add(this.playlistGDI1);
             base.Controls.Add(this.listControl1);
             base.Name = "norvavioList";
-            base.Size = new Size(0xc0, 0x16f);
+            base.Size = new Size(192, 367);
             base.Resize += new EventHandler(this.norvavioList_Resize);
             base.ResumeLayout(false);
         }
@@ -81,8 +81,7 @@ namespace CyroLia
         {
             // Scroll bar to list: the bar's position drives which part of the list is drawn, while
             // playlistGDI1_ScrollEvent carries changes the other way.
-            double from = this.listControl1.getFrom();
-            this.playlistGDI1.setDrawArea(from);
+            this.playlistGDI1.setDrawArea(this.listControl1.getFrom());
         }
 
         internal void mouseWheel(int delta)

@@ -105,12 +105,12 @@ namespace CyroLia
         public void setChecked() {this.check = true;  }
 
 
-        internal void setFileName(string fileN) { this.filename = fileN; }
-        internal void setArtist(string p) { this.artist = p; }
+        internal void setFileName(string fileName) { this.filename = fileName; }
+        internal void setArtist(string artist) { this.artist = artist; }
 
-        internal void setDuration(int p) { this.durationSec = p; }
+        internal void setDuration(int durationSec) { this.durationSec = durationSec; }
 
-        internal void setPlaying(bool p) { this.playing = p; }
+        internal void setPlaying(bool playing) { this.playing = playing; }
 
         internal bool getPlaying() { return this.playing; }
     }

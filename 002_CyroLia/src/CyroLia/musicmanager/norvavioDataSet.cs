@@ -103,17 +103,17 @@ namespace CyroLia.musicmanager {
         public ArrayList GetGenreList()
         {
             ArrayList genreList = new ArrayList();
-            string temp;
+            string genre;
             foreach (tracksRow r in tracks)
             {
                 // Row properties return string.Empty for DBNull, so Trim never sees null. Blank or
                 // whitespace-only genres are grouped as "Unknown". Other values keep their spacing
                 // and case, so "Rock", " Rock" and "rock" become three entries.
-                temp = r.Genre;
-                if (temp.Trim() == "")
-                    temp = "Unknown";
-                if (!genreList.Contains(temp))
-                    genreList.Add(temp);
+                genre = r.Genre;
+                if (genre.Trim() == "")
+                    genre = "Unknown";
+                if (!genreList.Contains(genre))
+                    genreList.Add(genre);
             }
             // ArrayList.Sort uses the default comparer, which orders strings by the current
             // culture. Sorting comes before the header is inserted, so "All Genre(n)" stays first,
@@ -141,14 +141,14 @@ namespace CyroLia.musicmanager {
         public ArrayList GetArtistList()
         {
             ArrayList artistList = new ArrayList();
-            string temp;
+            string artist;
             foreach (tracksRow r in tracks)
             {
-                temp = r.Artist;
-                if (temp.Trim() == "")
-                    temp = "Unknown";
-                if (!artistList.Contains(temp))
-                    artistList.Add(temp);
+                artist = r.Artist;
+                if (artist.Trim() == "")
+                    artist = "Unknown";
+                if (!artistList.Contains(artist))
+                    artistList.Add(artist);
             }
             artistList.Sort();
             if (artistList.Count > 0)
@@ -169,20 +169,20 @@ namespace CyroLia.musicmanager {
         public ArrayList GetArtistList(ArrayList GenreList)
         {
             ArrayList artistList = new ArrayList();
-            string temp, temp2;
+            string artist, genre;
             foreach (tracksRow r in tracks)
             {
-                temp = r.Artist;
-                if (temp.Trim() == "")
-                    temp = "Unknown";
-                temp2 = r.Genre;
-                if (temp2.Trim() == "")
-                    temp2 = "Unknown";
+                artist = r.Artist;
+                if (artist.Trim() == "")
+                    artist = "Unknown";
+                genre = r.Genre;
+                if (genre.Trim() == "")
+                    genre = "Unknown";
                 // A track counts only when its genre, with a blank read as "Unknown", is in
                 // GenreList, which must be non-null. A header string such as "All Genre(3)" in
                 // GenreList matches no track unless a genre equals it exactly.
-                if (!artistList.Contains(temp) && GenreList.Contains(temp2))
-                    artistList.Add(temp);
+                if (!artistList.Contains(artist) && GenreList.Contains(genre))
+                    artistList.Add(artist);
             }
             artistList.Sort();
             if (artistList.Count > 0)
@@ -203,14 +203,14 @@ namespace CyroLia.musicmanager {
         public ArrayList GetAlbumList()
         {
             ArrayList albumList = new ArrayList();
-            string temp;
+            string album;
             foreach (tracksRow r in tracks)
             {
-                temp = r.Album;
-                if (temp.Trim() == "")
-                    temp = "Unknown";
-                if (!albumList.Contains(temp))
-                    albumList.Add(temp);
+                album = r.Album;
+                if (album.Trim() == "")
+                    album = "Unknown";
+                if (!albumList.Contains(album))
+                    albumList.Add(album);
             }
             albumList.Sort();
             if (albumList.Count > 0)
@@ -231,23 +231,23 @@ namespace CyroLia.musicmanager {
         public ArrayList GetAlbumList(ArrayList GenreList, ArrayList artistList)
         {
             ArrayList albumList = new ArrayList();
-            string temp1, temp2, temp3;
+            string artist, genre, album;
             foreach (tracksRow r in tracks)
             {
-                temp1 = r.Artist;
-                if (temp1.Trim() == "")
-                    temp1 = "Unknown";
-                temp2 = r.Genre;
-                if (temp2.Trim() == "")
-                    temp2 = "Unknown";
-                temp3 = r.Album;
-                if (temp3.Trim() == "")
-                    temp3 = "Unknown";
+                artist = r.Artist;
+                if (artist.Trim() == "")
+                    artist = "Unknown";
+                genre = r.Genre;
+                if (genre.Trim() == "")
+                    genre = "Unknown";
+                album = r.Album;
+                if (album.Trim() == "")
+                    album = "Unknown";
                 // The same "Unknown" mapping applies to all three fields. An album is listed only
                 // when one of its tracks matches both a listed genre and a listed artist, and both
                 // lists must be non-null.
-                if (!albumList.Contains(temp3) && GenreList.Contains(temp2) && artistList.Contains(temp1))
-                    albumList.Add(temp3);
+                if (!albumList.Contains(album) && GenreList.Contains(genre) && artistList.Contains(artist))
+                    albumList.Add(album);
             }
             albumList.Sort();
             if (albumList.Count > 0)
@@ -268,23 +268,23 @@ namespace CyroLia.musicmanager {
         public List<tracksRow> GetMusic(ArrayList GenreList, ArrayList artistList, ArrayList albumList)
         {
             List<tracksRow> music = new List<tracksRow>();
-            string temp1, temp2, temp3;
+            string artist, genre, album;
             foreach (tracksRow r in tracks)
             {
-                temp1 = r.Artist;
-                if (temp1.Trim() == "")
-                    temp1 = "Unknown";
-                temp2 = r.Genre;
-                if (temp2.Trim() == "")
-                    temp2 = "Unknown";
-                temp3 = r.Album;
-                if (temp3.Trim() == "")
-                    temp3 = "Unknown";
+                artist = r.Artist;
+                if (artist.Trim() == "")
+                    artist = "Unknown";
+                genre = r.Genre;
+                if (genre.Trim() == "")
+                    genre = "Unknown";
+                album = r.Album;
+                if (album.Trim() == "")
+                    album = "Unknown";
                 // If any of the three lists is empty, every track passes. Otherwise a track must
                 // match all three, with a blank field compared as "Unknown". For example, genres
                 // ["Rock"], artists ["A"] and albums [] return the whole table. All three lists
                 // must be non-null, since Count is read on each.
-                if ((GenreList.Count == 0 || artistList.Count == 0 || albumList.Count == 0) || (GenreList.Contains(temp2) && artistList.Contains(temp1) && albumList.Contains(temp3)))
+                if ((GenreList.Count == 0 || artistList.Count == 0 || albumList.Count == 0) || (GenreList.Contains(genre) && artistList.Contains(artist) && albumList.Contains(album)))
                     music.Add(r);
             }
             return music;
@@ -296,19 +296,9 @@ namespace CyroLia.musicmanager {
         public List<tracksRow> GetMusic()
         {
             List<tracksRow> music = new List<tracksRow>();
-            string temp1, temp2, temp3;
             foreach (tracksRow r in tracks)
             {
-                temp1 = r.Artist;
-                if (temp1.Trim() == "")
-                    temp1 = "Unknown";
-                temp2 = r.Genre;
-                if (temp2.Trim() == "")
-                    temp2 = "Unknown";
-                temp3 = r.Album;
-                if (temp3.Trim() == "")
-                    temp3 = "Unknown";
-                    music.Add(r);
+                music.Add(r);
             }
             return music;
         }
