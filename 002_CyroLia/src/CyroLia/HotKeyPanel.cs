@@ -194,32 +194,32 @@ namespace CyroLia
       this.hotKeySet26.TabIndex = 28;
       this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-      this.Controls.Add((Control) this.hotKeySet26);
-      this.Controls.Add((Control) this.hotKeySet25);
-      this.Controls.Add((Control) this.hotKeySet24);
-      this.Controls.Add((Control) this.hotKeySet23);
-      this.Controls.Add((Control) this.hotKeySet22);
-      this.Controls.Add((Control) this.hotKeySet21);
-      this.Controls.Add((Control) this.hotKeySet20);
-      this.Controls.Add((Control) this.hotKeySet19);
-      this.Controls.Add((Control) this.hotKeySet18);
-      this.Controls.Add((Control) this.hotKeySet17);
-      this.Controls.Add((Control) this.hotKeySet16);
-      this.Controls.Add((Control) this.hotKeySet15);
-      this.Controls.Add((Control) this.hotKeySet14);
-      this.Controls.Add((Control) this.hotKeySet13);
-      this.Controls.Add((Control) this.hotKeySet12);
-      this.Controls.Add((Control) this.hotKeySet11);
-      this.Controls.Add((Control) this.hotKeySet10);
-      this.Controls.Add((Control) this.hotKeySet7);
-      this.Controls.Add((Control) this.hotKeySet8);
-      this.Controls.Add((Control) this.hotKeySet9);
-      this.Controls.Add((Control) this.hotKeySet6);
-      this.Controls.Add((Control) this.hotKeySet5);
-      this.Controls.Add((Control) this.hotKeySet4);
-      this.Controls.Add((Control) this.hotKeySet3);
-      this.Controls.Add((Control) this.hotKeySet2);
-      this.Controls.Add((Control) this.hotKeySet1);
+      this.Controls.Add(this.hotKeySet26);
+      this.Controls.Add(this.hotKeySet25);
+      this.Controls.Add(this.hotKeySet24);
+      this.Controls.Add(this.hotKeySet23);
+      this.Controls.Add(this.hotKeySet22);
+      this.Controls.Add(this.hotKeySet21);
+      this.Controls.Add(this.hotKeySet20);
+      this.Controls.Add(this.hotKeySet19);
+      this.Controls.Add(this.hotKeySet18);
+      this.Controls.Add(this.hotKeySet17);
+      this.Controls.Add(this.hotKeySet16);
+      this.Controls.Add(this.hotKeySet15);
+      this.Controls.Add(this.hotKeySet14);
+      this.Controls.Add(this.hotKeySet13);
+      this.Controls.Add(this.hotKeySet12);
+      this.Controls.Add(this.hotKeySet11);
+      this.Controls.Add(this.hotKeySet10);
+      this.Controls.Add(this.hotKeySet7);
+      this.Controls.Add(this.hotKeySet8);
+      this.Controls.Add(this.hotKeySet9);
+      this.Controls.Add(this.hotKeySet6);
+      this.Controls.Add(this.hotKeySet5);
+      this.Controls.Add(this.hotKeySet4);
+      this.Controls.Add(this.hotKeySet3);
+      this.Controls.Add(this.hotKeySet2);
+      this.Controls.Add(this.hotKeySet1);
       this.Name = "HotKeyPanel";
       this.Size = new System.Drawing.Size(467, 1801);
       this.ResumeLayout(false);
@@ -336,8 +336,7 @@ namespace CyroLia
       // for. Otherwise a saved shortcut will not load back into its row. The array length of 26
       // must equal the number of rows.
       string[] contents = new string[26] { "Play / Pause = " + this.hotKeySet1.getKeys(), "Stop = " + this.hotKeySet2.getKeys(), "Next = " + this.hotKeySet3.getKeys(), "Previous = " + this.hotKeySet4.getKeys(), "Fullscreen = " + this.hotKeySet7.getKeys(), "Info = " + this.hotKeySet8.getKeys(), "Playlist = " + this.hotKeySet9.getKeys(), "Volume up = " + this.hotKeySet10.getKeys(), "Volume down = " + this.hotKeySet11.getKeys(), "Cycle audio language = " + this.hotKeySet12.getKeys(), "Cycle subtitles = " + this.hotKeySet13.getKeys(), "Cycle aspect ratios = " + this.hotKeySet14.getKeys(), "Cycle crop modes = " + this.hotKeySet15.getKeys(), "Play file = " + this.hotKeySet16.getKeys(), "Play folder = " + this.hotKeySet17.getKeys(), "Play DVD = " + this.hotKeySet18.getKeys(), "Play audio CD = " + this.hotKeySet19.getKeys(), "Play web stream = " + this.hotKeySet20.getKeys(), "DVD navigation: Up = "+this.hotKeySet22.getKeys(), "DVD navigation: Down = "+this.hotKeySet23.getKeys(), "DVD navigation: Left = "+this.hotKeySet24.getKeys(), "DVD navigation: Right = "+this.hotKeySet25.getKeys(), "DVD navigation: Activate = "+this.hotKeySet26.getKeys(), "Fastforward = " + this.hotKeySet5.getKeys(), "Rewind = " + this.hotKeySet6.getKeys(), "Quit = " + this.hotKeySet21.getKeys() };
-      string startupPath = Application.StartupPath;
-      System.IO.File.WriteAllLines(startupPath + @"\keymap.ini", contents);
+      System.IO.File.WriteAllLines(Application.StartupPath + @"\keymap.ini", contents);
     }
 
     /// <summary>

@@ -16,14 +16,14 @@ namespace CyroLia
 
         public string getSession()
         {
-            string[] tosser;
+            string[] SessionKey;
             IStateName proxy = XmlRpcProxyGen.Create<IStateName>();
             try
             {
-                tosser = proxy.GetSession();
+                SessionKey = proxy.GetSession();
                 // Only the second array element is returned as the key; a shorter array throws and
                 // ends in the error dialog.
-                return tosser[1];
+                return SessionKey[1];
             }
             catch (Exception e)
             {

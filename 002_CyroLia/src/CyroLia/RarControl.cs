@@ -152,7 +152,7 @@ namespace CyroLia
             }
             // Extraction runs on the UI thread, so DoEvents keeps the dialog painting while the
             // bar advances.
-            dialog.progressBar1.Value = (int)(unrar.CurrentFile.PercentComplete);
+            dialog.progressBar1.Value = (int)unrar.CurrentFile.PercentComplete;
             Application.DoEvents();
         }
         private void unrar_MissingVolume(object sender, MissingVolumeEventArgs e)

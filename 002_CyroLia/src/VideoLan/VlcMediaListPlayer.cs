@@ -261,7 +261,7 @@ namespace VideoLan
             : base(Args, UserData)
         { }
 
-        public Boolean IsSeekable
+        public Boolean IsPausable
         {
             get
             {

@@ -75,7 +75,7 @@ namespace VideoLan
         {
             _Vlc = Vlc;
             this.p_media_player = p_media_player;
-            p_exception.Initalize();
+            p_exception.Initialize();
             _Marshal = new Control();
             _Marshal.CreateControl();
         }

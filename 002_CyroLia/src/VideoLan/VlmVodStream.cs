@@ -17,7 +17,7 @@ namespace VideoLan {
         public int i_code;
         public IntPtr psz_message;
 
-        public void Initalize() {
+        public void Initialize() {
             InteropMethods.libvlc_exception_init(out this);
         }
         public void CheckException() {

@@ -15,13 +15,13 @@ namespace WindowsApplication4
         public string getSession()
         {
             string[] SessionKey;
-            IStateName proxy = (IStateName)CookComputing.XmlRpc.XmlRpcProxyGen.Create(typeof(IStateName)); ;
+            IStateName proxy = (IStateName)CookComputing.XmlRpc.XmlRpcProxyGen.Create(typeof(IStateName));
             try
             {
                 SessionKey = proxy.GetSession();
                 // The key is the second element of the returned array, so a reply with fewer than
                 // two entries throws and is reported like any other failure.
-                return (SessionKey[1]);
+                return SessionKey[1];
             }
             catch (Exception ex)
             {
